@@ -2,6 +2,7 @@ using DG.Tweening;
 using Spine;
 using Spine.Unity;
 using System.Collections.Generic;
+using Tool.Database;
 using UnityEngine;
 using UnityEngine.UI;
 

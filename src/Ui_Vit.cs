@@ -40,7 +40,7 @@ public class Ui_Vit : UIBase
             return;
         }
 
-        UnitySingleton<SDKManager>.Instance.showVideo(videoSuccer);
+        UnitySingleton<SDKManager>.Instance.showVideo(videoSuccer, () => { }, () => { });
     }
     public void CloseBtnOnClick()
     {
