@@ -43,6 +43,11 @@ namespace UnityEngine
         /// </summary>
         public static void Boot(string dataPath)
         {
+            foreach (GameObject go in AllGameObjects().ToList())
+            {
+                go.components.ForEach(c => c.destroyed = true);
+                go.destroyed = true;
+            }
             behaviours.Clear();
             coroutines.Clear();
             later.Clear();

@@ -258,7 +258,7 @@ namespace UnityEngine
                     }
                 }
                 else if (t.IsClass && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
-                    && (t.IsSerializable || t.IsDefined(typeof(SerializableAttribute))) && t.GetConstructor(Type.EmptyTypes) != null && !t.IsAbstract)
+                    && t.IsDefined(typeof(SerializableAttribute)) && t.GetConstructor(Type.EmptyTypes) != null && !t.IsAbstract)
                 {
                     f.SetValue(c, Activator.CreateInstance(t));
                 }
