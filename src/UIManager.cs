@@ -59,12 +59,16 @@ public class UIManager : UnitySingleton<UIManager>
         ui.Enter();
     }
 
+    /// <summary>
+    /// 隐藏界面，保留；和关闭一样先调用 Destroy
+    /// </summary>
     public void HideUI<T>() where T : UIBase
     {
         UIBase ui = GetResUI(typeof(T).Name);
         if (ui != null)
         {
             ui.HideClose();
+            ui.Destroy();
             ui.gameObject.SetActive(false);
         }
     }

@@ -97,6 +97,13 @@ public class Ui_Level : UIBase
         {
             Singleton<LevelManager>.Instance.mDayItemList.Add(monthPanrt.transform.GetChild(i).GetComponent<DayItem>());
         }
+        // The month tabs under Content are joined the same way, tab i standing for month i + 1.
+        listMonthItem.Clear();
+        for (int i = 0; i < Content.childCount; i++)
+        {
+            listMonthItem.Add(Content.GetChild(i).GetComponent<MonthItem>());
+            listMonthItem[i].SetMessage(currentMonth, i + 1);
+        }
         Singleton<LevelManager>.Instance.UpdateEvery(currentMonth);
         LevelImageShow();
         //bg上挂牌
@@ -316,8 +323,9 @@ public class Ui_Level : UIBase
         LevelData tempData = Singleton<LevelManager>.Instance.firstMonthLevelDate(currentMonth);
         Shading.sprite = UnitySingleton<ResourceManager>.Instance.GetSpriteResource(tempData.BackGround, ResouceType.Decorate);
 
-        // Month 1 uses the current level ID from LevelManager and falls back to "Standard" when
-        // there is no holiday entry; later months use mLevelDate and have no null fallback.
+        // The player's own month uses the current level ID from LevelManager and falls back to
+        // "Standard" when there is no holiday entry before it; other months before it show the
+        // previous month's title, or "Standard" for month 1.
         if (currentMonth == 1)
         {
             if (currentMonth == Singleton<GameDataManager>.Instance.playerDate.mMonth)
@@ -342,8 +350,8 @@ public class Ui_Level : UIBase
         {
             if (currentMonth == Singleton<GameDataManager>.Instance.playerDate.mMonth)
             {
-                tempData = Singleton<LevelManager>.Instance.MyMonthJiRiLevelDate(currentMonth, Singleton<GameManager>.Instance.mLevelDate.ID);
-                decorate.sprite = UnitySingleton<ResourceManager>.Instance.GetSpriteResource(tempData.HonorName, ResouceType.Decorate);
+                tempData = Singleton<LevelManager>.Instance.MyMonthJiRiLevelDate(currentMonth, Singleton<LevelManager>.Instance.currentLevelDate().ID);
+                decorate.sprite = UnitySingleton<ResourceManager>.Instance.GetSpriteResource(tempData != null ? tempData.HonorName : "Standard", ResouceType.Decorate);
             }
             else
             {

@@ -369,6 +369,12 @@ namespace UnityEngine
                 {
                     value = Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
                 }
+                else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+                {
+                    GameObject go = GameObject.Find(word);
+                    value = type == typeof(GameObject) ? go : go?.GetComponent(type);
+                    return value != null;
+                }
                 else
                 {
                     return false;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,6 +38,43 @@ public abstract class GameTest : IDisposable
             }
         }
         GameHost.Start(DataDir);
+    }
+
+    /// <summary>
+    /// Starts once, changes the player's save, and starts again from it.
+    /// </summary>
+    protected void StartWithSave(Action<PlayerDate> edit)
+    {
+        StartGame();
+        edit(Player);
+        GameDataManager.Instance.SaveGameData();
+        StartGame();
+    }
+
+    /// <summary>
+    /// A private field of the game's code, read as the screen shows it.
+    /// </summary>
+    protected static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+    }
+
+    /// <summary>
+    /// Taps the right (or a wrong) answer of the question on screen.
+    /// </summary>
+    protected void Answer(bool right, UIBase game = null)
+    {
+        game = game ?? UIManager.Instance.GetResUI("Ui_Game");
+        if (Field<int>(game, "AsType") == 1)
+        {
+            int judge = Field<int>(game, "Isjudge");
+            AnswerItem1 item1 = Object.FindObjectsOfType<AnswerItem1>().First(a => (Field<int>(a, "ThisNum") == judge) == right);
+            Play("call AnswerItem1[" + Array.IndexOf(Object.FindObjectsOfType<AnswerItem1>(), item1) + "].OnClick\nwait 1");
+            return;
+        }
+        AnswerItem[] items = Object.FindObjectsOfType<AnswerItem>();
+        AnswerItem item = items.First(a => (Field<int>(a, "ThisNum") == GameManager.Instance.LevelNum) == right);
+        Play("call AnswerItem[" + Array.IndexOf(items, item) + "].OnClick\nwait 1");
     }
 
     /// <summary>
