@@ -115,6 +115,12 @@ public class GameDataManager : Singleton<GameDataManager>
         }
         // This runs on every Init, whether or not a new day record was just added.
         useRedBase.RemoveRedBase();
+        // A task record from an earlier day rolls the day's new tasks and restores the refreshes.
+        if (taskBase.taskTime.Date != System.DateTime.Now.Date)
+        {
+            taskBase.DayUpDateTask();
+            SaveTaskBase();
+        }
     }
 
     /// <summary>

@@ -311,6 +311,7 @@ public class Ui_Game : UIBase
             if (OpNumMax * 2 + 1 > i)
             {
                 Singleton<GameManager>.Instance.countItemList.Add(mCountPanrt.transform.GetChild(i).GetComponent<CountItem>());
+                mCountPanrt.transform.GetChild(i).gameObject.SetActive(true);
             }
             else
             {

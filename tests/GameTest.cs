@@ -41,13 +41,18 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// Starts once, changes the player's save, and starts again from it.
+    /// Starts once, changes the records, saves them and starts again from the saves.
     /// </summary>
-    protected void StartWithSave(Action<PlayerDate> edit)
+    protected void StartWithSave(Action edit)
     {
         StartGame();
-        edit(Player);
-        GameDataManager.Instance.SaveGameData();
+        edit();
+        GameDataManager data = GameDataManager.Instance;
+        data.SaveGameData();
+        data.SaveTaskBase();
+        data.SaveOffLineBase();
+        data.SaveAchievementBase();
+        data.SaveUseRedBase();
         StartGame();
     }
 

@@ -28,10 +28,10 @@ public class LevelTests : GameTest
         Play("call Ui_Level.CloseBtnOnClick\nwait 1");
         Assert.False(((Ui_Level)UIManager.Instance.GetResUI("Ui_Level")).mTipGame.activeSelf);
 
-        StartWithSave(p =>
+        StartWithSave(() =>
         {
-            p.mLevel = 60;
-            p.mMonth = 3;
+            Player.mLevel = 60;
+            Player.mMonth = 3;
         });
         OpenCalendar();
         Assert.Contains("decorate: [Standard]", Play("show"));
@@ -72,7 +72,7 @@ public class LevelTests : GameTest
     [Fact]
     public void TrueFalseLevelJudgesTheShownResultAndGoesOnToTheNextTip()
     {
-        StartWithSave(p => p.mLevel = 2);
+        StartWithSave(() => Player.mLevel = 2);
         OpenCalendar();
         StartToday();
         Assert.Contains("mNumber1/", Play("show"));
@@ -88,7 +88,7 @@ public class LevelTests : GameTest
     [Fact]
     public void HolidayLevelIsWonWhenItsClockRunsOut()
     {
-        StartWithSave(p => p.mLevel = 3);
+        StartWithSave(() => Player.mLevel = 3);
         OpenCalendar();
         StartToday();
         Assert.Contains("mTipNumText: 9", Play("show"));
@@ -102,7 +102,7 @@ public class LevelTests : GameTest
     [Fact]
     public void CatLevelBringsTheIncreaseRevenuePopupWhichRaisesTheFortune()
     {
-        StartWithSave(p => p.mLevel = 5);
+        StartWithSave(() => Player.mLevel = 5);
         GameDataManager.Instance.offLineBase.Fortune = 5;
         OpenCalendar();
         StartToday();
@@ -139,7 +139,7 @@ public class LevelTests : GameTest
     [Fact]
     public void FourthWinOpensARedEnvelopeAfterAVideo()
     {
-        StartWithSave(p => p.redCount = 1);
+        StartWithSave(() => Player.redCount = 1);
         OpenCalendar();
         StartToday();
         Answer(true);
@@ -195,5 +195,18 @@ public class LevelTests : GameTest
         Assert.True(UIManager.Instance.GetResUI("Ui_Bar").transform.localScale.x < 1f);
         Play("wait 0.5");
         Assert.Equal(Vector3.one, UIManager.Instance.GetResUI("Ui_Bar").transform.localScale);
+    }
+
+    [Fact]
+    public void ThreeOperandLevelAfterATwoOperandOneShowsTheWholeEquation()
+    {
+        StartGame();
+        OpenCalendar();
+        StartToday();
+        Play("call Ui_Game.CloseBtnOnClick\nwait 1\ncall Ui_GameTip.ReturnOnclick\nwait 1");
+        Player.mLevel = 4;
+        Play("call Ui_Level.ReviewLastMonthBtnOnClick\ncall UIManager.ShowUI<Ui_Level>\nwait 1");
+        StartToday();
+        Assert.Equal(7, Object.FindObjectsOfType<CountItem>().Length);
     }
 }
