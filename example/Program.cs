@@ -48,7 +48,9 @@ public static class GameHost
 
         Make("SDKManager", Vector3.zero, typeof(SDKManager)).SetActive(true);
         Make("GamePauseManager", Vector3.zero, typeof(GamePauseManager)).SetActive(true);
-        Make("ManageManager", Vector3.zero, typeof(ManageManager)).SetActive(true);
+        GameObject manage = Make("ManageManager", Vector3.zero, typeof(ManageManager));
+        manage.GetComponent<ManageManager>().time = 300;
+        manage.SetActive(true);
 
         GameObject curves = Make("AnimationCurveManager", Vector3.zero, typeof(AnimationCurveManager));
         AnimationCurveManager curveManager = curves.GetComponent<AnimationCurveManager>();

@@ -300,8 +300,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Parses the words into the parameters; delegates get a printing callback, omitted
-        /// optional ones their default. Null when the words do not fit.
+        /// Parses the words into the parameters; delegates get a printing callback, other objects
+        /// (listeners) a new instance, omitted optional ones their default. Null when the words
+        /// do not fit.
         /// </summary>
         private static object[] Arguments(ParameterInfo[] parameters, List<string> words)
         {
@@ -314,12 +315,13 @@ namespace UnityEngine
                 {
                     values[i] = Callback(type, parameters[i].Name);
                 }
-                else if (next < words.Count)
+                else if (next < words.Count && TryParse(words[next], type, out values[i]))
                 {
-                    if (!TryParse(words[next++], type, out values[i]))
-                    {
-                        return null;
-                    }
+                    next++;
+                }
+                else if (type.IsClass && type != typeof(string) && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(System.Type.EmptyTypes) != null)
+                {
+                    values[i] = Activator.CreateInstance(type);
                 }
                 else if (parameters[i].IsOptional)
                 {

@@ -41,4 +41,41 @@ public class StartTests : GameTest
         Assert.Contains("GoidText: 0", screen);
         Assert.Contains("showText: 体力已满", screen);
     }
+
+    [Fact]
+    public void ANewDayAddsARedEnvelopeDayAndSevenAreKept()
+    {
+        StartWithSave(() =>
+        {
+            UseRedBase red = GameDataManager.Instance.useRedBase;
+            red.useReadBaseList.Clear();
+            for (int day = 1; day <= 7; day++)
+            {
+                red.useReadBaseList.Add(new RedBase { dateName = "2026-01-0" + day, redDateList = new System.Collections.Generic.List<RedDate>() });
+            }
+            red.lastTime = System.DateTime.Now.AddDays(-1);
+        });
+        System.Collections.Generic.List<RedBase> days = GameDataManager.Instance.useRedBase.useReadBaseList;
+        Assert.Equal(7, days.Count);
+        Assert.Equal("2026-01-02", days[0].dateName);
+        Assert.Equal(System.DateTime.Now.ToString("yyyy-MM-dd"), days[6].dateName);
+
+        StartGame();
+        Assert.Equal(7, GameDataManager.Instance.useRedBase.useReadBaseList.Count);
+    }
+
+    [Fact]
+    public void FocusLossQuitAndKeyPKeepOrClearTheirRecords()
+    {
+        StartWithSave(() => Player.offlineTime = System.DateTime.Now.AddDays(-3));
+        EngineLoop.Broadcast("OnApplicationFocus", false);
+        Assert.Equal(System.DateTime.Now.Date, ConfigManager.Instance.ReadFile<PlayerDate>("gameData.data").offlineTime.Date);
+
+        Play("call ManageManager.SetTrueStartDown\nwait 2.05\nquit");
+        Assert.Contains("\"SurpulsTime\":\"298\"", File.ReadAllText(Path.Combine(DataDir, "PlayerPrefs.json")));
+        StartGame();
+        Assert.Equal(298, PlayerPrefs.GetInt("SurpulsTime"));
+        Play("key P");
+        Assert.False(PlayerPrefs.HasKey("SurpulsTime"));
+    }
 }

@@ -11,8 +11,9 @@ namespace TMPro
             // Allow digits
             if (ch >= '0' && ch <= '9')
             {
-                // An accepted digit moves the caret by one. Returning (char)0 rejects any other
-                // character.
+                // An accepted digit is appended and moves the caret by one. Returning (char)0
+                // rejects any other character.
+                text += ch;
                 pos += 1;
                 return ch;
             }
