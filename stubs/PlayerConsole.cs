@@ -144,27 +144,7 @@ namespace UnityEngine
             return words;
         }
 
-        /// <summary>
-        /// A type by simple or full name, the game's own first.
-        /// </summary>
-        private static Type FindType(string name)
-        {
-            return AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => !a.IsDynamic)
-                .OrderBy(a => a.GetName().Name == "Assembly-CSharp" ? 0 : a.GetName().Name == "UnityEngine" ? 1 : 2)
-                .SelectMany(a =>
-                {
-                    try
-                    {
-                        return a.GetTypes();
-                    }
-                    catch (ReflectionTypeLoadException e)
-                    {
-                        return e.Types.Where(t => t != null);
-                    }
-                })
-                .FirstOrDefault(t => (t.FullName == name || t.Name == name) && !t.IsGenericTypeDefinition);
-        }
+        private static Type FindType(string name) => Prefabs.FindType(name, t => !t.IsGenericTypeDefinition);
 
         /// <summary>
         /// "T", "T[n]": the n-th active component of type T in hierarchy order, else the Instance

@@ -5,11 +5,6 @@ using Object = UnityEngine.Object;
 
 public class DailyTests : GameTest
 {
-    private void OpenCalendar()
-    {
-        Play("call Ui_Start.OnStartOnclick\nwait 1");
-    }
-
     [Fact]
     public void StaminaRefillsWithTimeAndFromAVideoUpToItsCaps()
     {
@@ -63,6 +58,11 @@ public class DailyTests : GameTest
         Play("call Ui_Level.FortuneCatBtn\nwait 1\ncall Ui_Level.MultiplicityOnClick\nwait 1");
         Assert.Equal(50 + 50 * multiple, Player.Gold);
         Assert.True(((Ui_Level)UIManager.Instance.GetResUI("Ui_Level")).mReturnsToReceive.activeSelf);
+
+        StartWithSave(() => Player.offlineTime = DateTime.Now.AddDays(-1));
+        OpenCalendar();
+        Assert.Equal(6, Player.mGetNum);
+        Assert.Equal(1, GameDataManager.Instance.achievenebtBase.AchievementDic["Days"]);
     }
 
     [Fact]

@@ -83,6 +83,14 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
+    /// The start screen's button: the calendar and the bar.
+    /// </summary>
+    protected void OpenCalendar()
+    {
+        Play("call Ui_Start.OnStartOnclick\nwait 1");
+    }
+
+    /// <summary>
     /// Runs console commands (one a line) and returns what they printed.
     /// </summary>
     protected string Play(string commands)

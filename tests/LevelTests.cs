@@ -5,11 +5,6 @@ using Object = UnityEngine.Object;
 
 public class LevelTests : GameTest
 {
-    private void OpenCalendar()
-    {
-        Play("call Ui_Start.OnStartOnclick\nwait 1");
-    }
-
     private void StartToday()
     {
         DayItem today = Object.FindObjectsOfType<DayItem>().First(d => d.currentTip.activeSelf);

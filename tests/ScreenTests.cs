@@ -5,11 +5,6 @@ using Object = UnityEngine.Object;
 
 public class ScreenTests : GameTest
 {
-    private void OpenCalendar()
-    {
-        Play("call Ui_Start.OnStartOnclick\nwait 1");
-    }
-
     [Fact]
     public void ChallengeSpendsCardsAndEndsOnAWrongAnswerOrTheClock()
     {

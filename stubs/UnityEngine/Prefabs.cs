@@ -154,7 +154,7 @@ namespace UnityEngine
             GameObject go = new GameObject(name, (SceneData)null) { layout = node, activeSelfField = node.active };
             foreach (string typeName in node.components)
             {
-                go.AttachComponent(FindType(typeName));
+                go.AttachComponent(ComponentType(typeName));
             }
             foreach (KeyValuePair<string, JsonElement> field in node.fields)
             {
@@ -174,26 +174,32 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A component type by its simple or full name, from any loaded assembly.
+        /// A type by its simple or full name, from the loaded assemblies (the game's own first).
         /// </summary>
-        internal static Type FindType(string name)
+        internal static Type FindType(string name, Func<Type, bool> match)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => !a.IsDynamic)
+                .OrderBy(a => a.GetName().Name == "Assembly-CSharp" ? 0 : a.GetName().Name == "UnityEngine" ? 1 : 2)
+                .SelectMany(a =>
+                {
+                    try
+                    {
+                        return a.GetTypes();
+                    }
+                    catch (ReflectionTypeLoadException e)
+                    {
+                        return e.Types.Where(t => t != null);
+                    }
+                })
+                .FirstOrDefault(t => (t.Name == name || t.FullName == name) && match(t));
+        }
+
+        private static Type ComponentType(string name)
         {
             if (!types.TryGetValue(name, out Type type))
             {
-                type = AppDomain.CurrentDomain.GetAssemblies()
-                    .SelectMany(a =>
-                    {
-                        try
-                        {
-                            return a.GetTypes();
-                        }
-                        catch (ReflectionTypeLoadException e)
-                        {
-                            return e.Types.Where(t => t != null);
-                        }
-                    })
-                    .FirstOrDefault(t => (t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t))
-                    ?? throw new ArgumentException("stand-in: no component type named " + name);
+                type = FindType(name, t => typeof(Component).IsAssignableFrom(t)) ?? throw new ArgumentException("stand-in: no component type named " + name);
                 types[name] = type;
             }
             return type;
