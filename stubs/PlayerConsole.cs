@@ -61,7 +61,7 @@ namespace UnityEngine
                         Call(args[0], args.Skip(1).ToList());
                         break;
                     case "get":
-                        Print(Resolve(args[0], out _));
+                        Print(Resolve(args[0]));
                         break;
                     case "show":
                         Show();
@@ -178,21 +178,20 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Walks "T.a.b[n]" to its value; owner is the object holding the last member.
+        /// Walks "T.a.b[n]" to its value; type is the static type when T has no instance.
         /// </summary>
-        private static object Resolve(string path, out object owner)
+        private static object Resolve(string path) => Resolve(path, out _);
+
+        private static object Resolve(string path, out Type type)
         {
             string[] parts = path.Split('.');
-            int typeParts = 1;
-            while (typeParts < parts.Length && FindType(parts[0].Split('[')[0]) == null)
+            while (parts.Length > 1 && FindType(parts[0].Split('[')[0]) == null)
             {
                 parts = new[] { parts[0] + "." + parts[1] }.Concat(parts.Skip(2)).ToArray();
             }
-            object value = Target(parts[0], out Type type);
-            owner = value;
-            foreach (string part in parts.Skip(typeParts))
+            object value = Target(parts[0], out type);
+            foreach (string part in parts.Skip(1))
             {
-                owner = value;
                 value = Member(value, type, part);
                 type = value?.GetType();
             }
@@ -242,8 +241,8 @@ namespace UnityEngine
         private static void Call(string path, List<string> args)
         {
             int dot = path.LastIndexOf('.', path.Contains('<') ? path.IndexOf('<') : path.Length - 1);
-            object target = dot < 0 ? null : Resolve(path.Substring(0, dot), out _);
-            Type type = target?.GetType() ?? Target(path.Substring(0, dot), out Type t) as Type ?? t;
+            object target = Resolve(path.Substring(0, dot), out Type type);
+            type = target?.GetType() ?? type;
             string name = path.Substring(dot + 1);
             Type[] typeArgs = new Type[0];
             if (name.Contains('<'))
