@@ -61,6 +61,12 @@ public static class GameHost
         curves.SetActive(true);
 
         Make("StartGame", Vector3.zero, typeof(StartGame)).SetActive(true);
+
+        // The main scene's objects stay across scene loads (R reloads the level scene alone).
+        foreach (string name in new[] { "AppStart", "SDKManager", "GamePauseManager", "ManageManager", "AnimationCurveManager", "GoldIcon", "StartGame" })
+        {
+            UnityEngine.Object.DontDestroyOnLoad(GameObject.Find(name));
+        }
     }
 
     /// <summary>

@@ -60,12 +60,12 @@ public class AnswerItem1 : MonoBehaviour
         }
         Ui_Game ui_Game = (Ui_Game)UnitySingleton<UIManager>.Instance.GetResUI("Ui_Game");
 
-        // IsStart is only read here, not cleared, so repeat taps during the 0.5 s feedback are
-        // stopped only by disabling mBtn.
+        // IsStart is cleared here, as in AnswerItem, so the clock stops during the 0.5 s feedback.
         if (!ui_Game.IsStart)
         {
             return;
         }
+        ui_Game.IsStart = false;
         IsClick = false;
         mBtn.enabled = IsClick;
         if (ui_Game != null)

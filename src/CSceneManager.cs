@@ -30,6 +30,7 @@ public class CSceneManager : UnitySingleton<CSceneManager>
 
     public void OnLevelBaseLoaded()
     {
+        lastPercent = -1;
         currentScene = new LevelGameScene();
         currentScene.Load();
     }

@@ -24,7 +24,9 @@ public class DayItem : MonoBehaviour
         dayId = id;
 
         this.Holidays= Holidays;
-        // IsFalse makes a blank cell. TipGame and HolidayGame keep whatever state they had before.
+        // IsFalse makes a blank cell. TipGame keeps whatever state it had before; the holiday-done
+        // mark is shown again only by a finished holiday cell.
+        HolidayGame.SetActive(false);
         if (IsFalse)
         {
             DayText.text = "";
@@ -58,9 +60,8 @@ public class DayItem : MonoBehaviour
                 if (dayId < Singleton<GameDataManager>.Instance.playerDate.mLevel)
                 {
                     // IsDayPlayEff makes the completion effect play once. Only the cell at mLevel
-                    // - 1 shows it, and it switches to the done sprite after 0.5 s. The flag is
-                    // cleared and saved by the first finished holiday cell that reaches this
-                    // branch.
+                    // - 1 shows it, and it switches to the done sprite after 0.5 s. That cell
+                    // clears and saves the flag.
                     if (Singleton<GameDataManager>.Instance.playerDate.IsDayPlayEff)
                     {
                         if (Singleton<GameDataManager>.Instance.playerDate.mLevel - 1 == dayId)
@@ -75,14 +76,14 @@ public class DayItem : MonoBehaviour
                                 HolidaysDoneShow();
                                 Destroy(go);
                             });
+                            Singleton<GameDataManager>.Instance.playerDate.IsDayPlayEff = false;
+                            Singleton<GameDataManager>.Instance.SaveGameData();
                         }
                         else
                         {
 
                             HolidaysDoneShow();
                         }
-                        Singleton<GameDataManager>.Instance.playerDate.IsDayPlayEff = false;
-                        Singleton<GameDataManager>.Instance.SaveGameData();
                     }
                     else
                     {

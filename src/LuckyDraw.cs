@@ -45,9 +45,8 @@ public class LuckyDraw :MonoBehaviour{
         {
             GameObject go = Instantiate(prefab, gridRect.transform);
             prefabsList.Add(go);
-            // Rows start at x 510 with no -110 offset, while recycled rows add -110, so initial
-            // and recycled rows use different vertical offsets.
-            go.GetComponent<RectTransform>().anchoredPosition = new Vector2(510, -i* itemHeight);
+            // Rows start at x 510 with the same -110 offset that recycled rows use.
+            go.GetComponent<RectTransform>().anchoredPosition = new Vector2(510, -i* itemHeight - 110);
 
             go.name = "item" + i;
             // Displayed numbers are 1-based while indices are 0-based.

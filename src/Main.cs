@@ -13,12 +13,12 @@ public class Main : UnitySingleton<Main>
         UnitySingleton<UIManager>.Instance.Init();//UI管理模块
         UnitySingleton<CSceneManager>.Instance.Init();
         GameModuleManager.Instance.Init();//游戏模块管理器
-        UnitySingleton<GameSoundManager>.Instance.setBgMusic(true);
 
         
        
         
         GameDataManager.Instance.Init (); //游戏数据管理器
+        UnitySingleton<GameSoundManager>.Instance.setBgMusic(GameDataManager.Instance.playerDate.mIsGameBGMOpen);
    
         UnitySingleton<UIManager>.Instance.OpenUI<Ui_Start>(); //打开主界面
         UnitySingleton<UIManager>.Instance.InitUi<Ui_Game>();//打开游戏界面---序列帧打开必须要预先创建出来

@@ -747,11 +747,10 @@ public class ClaimMultipleRedEnvelopeListener : AndroidJavaProxy
     }
     public void onSuccess(bool hasRe, int amount, int multiple, bool directOpen, int remaining)
     {
-        // OnSuccess fires only when hasRe is true. When it is false, neither OnSuccess nor Failure
-        // fires.
+        // OnSuccess fires for both outcomes, so the caller must check hasRe itself.
+        if (OnSuccess != null) { OnSuccess(hasRe, amount, multiple, directOpen, remaining); }
         if (hasRe)
         {
-            if (OnSuccess != null) { OnSuccess(hasRe, amount, multiple, directOpen, remaining); }
             Debug.Log("> 红包 < 成功领取红包  hasRe=" + hasRe + "   amount=" + amount + "  multiple=" + multiple + "  directOpen=" + directOpen
                  + "  remaining=" + remaining + "   那个红包：");
         }
@@ -1048,7 +1047,7 @@ public class ATCallbackListener : ATRewardedVideoListener
     }
     /// <summary>
     /// isReward decides which callback runs. Each one is cleared after use, so showVideo must set
-    /// it again before the next close. Only a rewarded close starts the next load here.
+    /// it again before the next close. Every close starts the next load.
     /// </summary>
     public void onRewardedVideoAdPlayClosed(String unitId, Boolean isReward)
     {
@@ -1056,13 +1055,13 @@ public class ATCallbackListener : ATRewardedVideoListener
         {
             videoSuccerCallBack();
             videoSuccerCallBack = null;
-            UnitySingleton<SDKManager>.Instance.loadVideo();
         }
         else
         {
             videoFailCallBack();
             videoFailCallBack = null;
         }
+        UnitySingleton<SDKManager>.Instance.loadVideo();
         Debug.Log("onRewardedVideoAdPlayClosed:==========" + unitId + "==" + isReward);
 
     }

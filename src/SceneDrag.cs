@@ -31,9 +31,8 @@ public class SceneDrag : MonoBehaviour
                 float v = Input.GetAxis("Mouse Y");
                 moveDir = h * -eyeCamera.transform.right + v * -eyeCamera.transform.forward;
                 moveDir.y = 0;
-                // z is set to -5 before the move is scaled, so each frame z shifts by -25 *
-                // deltaTime.
-                moveDir.z=-5;
+                // The drag pans sideways; z stays where the camera is (-5), as the limits keep it.
+                moveDir.z=0;
                 eyeCamera.transform.position += moveDir * 5 * Time.deltaTime;
                 // 获取摄像机位置
                 if (eyeCamera.transform.position.x <= -2.3f)

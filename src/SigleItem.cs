@@ -109,11 +109,9 @@ public class SigleItem : MonoBehaviour
             }
             else
             {
-                // One-shot animation: on completion the panel pays the reward, then a looping idle
-                // starts.
+                // One-shot animation: on completion a looping idle starts.
                 signYesSeven.AnimationState.SetAnimation(0, name,false).Complete += a =>
                 {
-                    mUi_singlePanel.MySingNoDay();
                     PlayAnim("stand2");
                 };
             }
@@ -128,7 +126,6 @@ public class SigleItem : MonoBehaviour
             {
                 signNoSeven.AnimationState.SetAnimation(0, name,false).Complete += a =>
                 {
-                    mUi_singlePanel.MySingNoDay();
                     PlayAnim("open3");
                 };
             }
@@ -137,8 +134,7 @@ public class SigleItem : MonoBehaviour
 
     public void SingleOnClick()
     {
-        // The click pays mConfig.Num, and the completion callback pays again through the panel's
-        // own config.
+        // The click pays mConfig.Num once.
         Singleton<GameManager>.Instance.GoidAdd(this.mConfig.Num);
         Singleton<GameManager>.Instance.UpdateDate();
         Singleton<GameDataManager>.Instance.SaveGameData();

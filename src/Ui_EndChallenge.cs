@@ -24,9 +24,9 @@ public class Ui_EndChallenge : UIBase
     public override void Enter()
     {
         Debug.Log(Singleton<GameDataManager>.Instance.playerDate.ChallengeLevel);
-        TopicNumText.text = $"您已答对{Singleton<GameDataManager>.Instance.playerDate.ChallengeLevel}道题";
+        TopicNumText.text = $"您已答对{Singleton<GameDataManager>.Instance.playerDate.ChallengeLevel - 1}道题";
         ResurgenceCardText.text = Singleton<GameDataManager>.Instance.playerDate.ResurrectionCard+"";
-        // Today's restart point is the count of questions answered correctly.
+        // Today's restart point is the current question.
         StartText.text = $"今日还可以从第{Singleton<GameDataManager>.Instance.playerDate.ChallengeLevel}题开始";
         GotItText.text = $"剩余入场此数：{Singleton<GameDataManager>.Instance.playerDate.ChallengeCard}";
     }

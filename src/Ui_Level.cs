@@ -282,7 +282,6 @@ public class Ui_Level : UIBase
         int b = multiple * num;
 
         goidTip = b;
-        Singleton<GameManager>.Instance.UpdateDate();
 
         allTime = GetOffLineDate(Singleton<GameDataManager>.Instance.offLineBase.Fortune).CollectionTime;
 
@@ -499,6 +498,7 @@ public class Ui_Level : UIBase
              TipMultipleText.text = "金币领取成功";
 
              Singleton<GameManager>.Instance.GoidAdd(mGoidTip);
+             Singleton<GameManager>.Instance.UpdateDate();
              Singleton<GameManager>.Instance.AchievementAdd(AchievementTpye.Cat, 1);
              Singleton<GameManager>.Instance.TaskPlanAdd(TaskType.Cat, 1);
              GetFindGame(mReturnsToReceive, "panrt").transform.localScale = UnityEngine.Vector3.one;
@@ -531,6 +531,7 @@ public class Ui_Level : UIBase
              DOTween.To(() => mGoidTip, x => mGoidTip = x, targetNum, 1f).OnUpdate(delegate{ GetTheSuccessText.text = mGoidTip + ""; }); 
 
              Singleton<GameManager>.Instance.GoidAdd(targetNum);
+             Singleton<GameManager>.Instance.UpdateDate();
              Singleton<GameManager>.Instance.AchievementAdd(AchievementTpye.Cat, 1);
              Singleton<GameManager>.Instance.TaskPlanAdd(TaskType.Cat, 1);
              GetFindGame(mReturnsToReceive, "panrt").transform.localScale = UnityEngine.Vector3.one;

@@ -42,9 +42,10 @@ public class Ui_Lottery : UIBase
         UnitySingleton<UIManager>.Instance.DoPopUpAnimationWithValue(UIPanrt);
         m_datas = Singleton<Tool.Database.ConfigDataManager>.Instance.GetDatabase<DrawConfigDatabase>().FindAll();
 
-        // These lists are never cleared, so each Enter appends the rows again and adds to
-        // maxNumProbability; the weights stay in proportion, since each row is repeated the same
-        // number of times.
+        // The panel is only shown and hidden, so each Enter starts the lists afresh.
+        maxNumProbability = 0;
+        weight.Clear();
+        GoidNum.Clear();
         for (int i = 0; i < m_datas.Count; i++)
         {
             maxNumProbability += m_datas[i].Probability;

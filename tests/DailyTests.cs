@@ -35,8 +35,9 @@ public class DailyTests : GameTest
         StartWithSave(() => GameDataManager.Instance.offLineBase.offLinteTime = DateTime.Now.AddMinutes(-5));
         OpenCalendar();
         Assert.Contains("TodayTheWelfareBtnText: 50", Play("show"));
-        Play("call Ui_Level.FortuneCatBtn\nwait 1\ncall Ui_Level.HaploidBtnOnClick\nwait 1");
+        string claimed = Play("call Ui_Level.FortuneCatBtn\nwait 1\ncall Ui_Level.HaploidBtnOnClick\nwait 1\nshow");
         Assert.Equal(50, Player.Gold);
+        Assert.Contains("GoidText: 50", claimed);
         Assert.Equal(1, GameDataManager.Instance.taskBase.TaskPlan[(int)TaskType.Cat]);
         Assert.Equal(1, GameDataManager.Instance.achievenebtBase.AchievementDic["Cat"]);
         Assert.False(GameDataManager.Instance.offLineBase.IsOperation);
@@ -126,6 +127,8 @@ public class DailyTests : GameTest
         Assert.Equal(drawn.AwardType == 0 ? drawn.AwardNumber : 0, Player.Gold);
         Assert.Equal(drawn.AwardType == 0 ? 10 : 10 + drawn.AwardNumber, Player.Vit);
 
+        Play("call Ui_Lottery.CloseBtnOnClick\nwait 1\ncall Ui_Level.WishingWellBtnOnClick\nwait 1");
+        Assert.Equal(Tool.Database.ConfigDataManager.Instance.GetDatabase<Tool.Database.DrawConfigDatabase>().FindAll().Sum(d => d.Probability), Field<int>(UIManager.Instance.GetResUI("Ui_Lottery"), "maxNumProbability"));
         Player.Gold = 1000;
         for (int i = 0; i < 4; i++)
         {
@@ -144,11 +147,11 @@ public class DailyTests : GameTest
         OpenCalendar();
         Play("call Ui_Level.TodayTheWelfareBtnOnClick\nwait 1\ncall SigleItem[0].TaskOnClick\nwait 1");
         Assert.NotNull(UIManager.Instance.GetResUI("Ui_SignIn"));
-        Play("call Ui_SignIn.GetBtnOnClick\nwait 1.5");
-        long paid = Player.Gold;
-        Assert.True(paid > 0);
-        Play("call Ui_SignIn.GetBtnOnClick\nwait 1.5");
-        Assert.Equal(paid, Player.Gold);
+        int reward = Tool.Database.ConfigDataManager.Instance.GetDatabase<Tool.Database.SignDatabase>().FindAll()[0].Num;
+        Play("call Ui_SignIn.GetBtnOnClick");
+        Assert.Equal(reward, Player.Gold);
+        Play("wait 1.5\ncall Ui_SignIn.GetBtnOnClick\nwait 1.5");
+        Assert.Equal(reward, Player.Gold);
 
         StartWithSave(() => GameDataManager.Instance.singleBase.lastSingleInTime = DateTime.Now.AddDays(-1));
         OpenCalendar();

@@ -65,21 +65,21 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// Taps the right (or a wrong) answer of the question on screen.
+    /// Taps the right (or a wrong) answer of the question on screen, then waits.
     /// </summary>
-    protected void Answer(bool right, UIBase game = null)
+    protected void Answer(bool right, UIBase game = null, float wait = 1)
     {
         game = game ?? UIManager.Instance.GetResUI("Ui_Game");
         if (Field<int>(game, "AsType") == 1)
         {
             int judge = Field<int>(game, "Isjudge");
             AnswerItem1 item1 = Object.FindObjectsOfType<AnswerItem1>().First(a => (Field<int>(a, "ThisNum") == judge) == right);
-            Play("call AnswerItem1[" + Array.IndexOf(Object.FindObjectsOfType<AnswerItem1>(), item1) + "].OnClick\nwait 1");
+            Play("call AnswerItem1[" + Array.IndexOf(Object.FindObjectsOfType<AnswerItem1>(), item1) + "].OnClick\nwait " + wait);
             return;
         }
         AnswerItem[] items = Object.FindObjectsOfType<AnswerItem>();
         AnswerItem item = items.First(a => (Field<int>(a, "ThisNum") == GameManager.Instance.LevelNum) == right);
-        Play("call AnswerItem[" + Array.IndexOf(items, item) + "].OnClick\nwait 1");
+        Play("call AnswerItem[" + Array.IndexOf(items, item) + "].OnClick\nwait " + wait);
     }
 
     /// <summary>

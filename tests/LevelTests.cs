@@ -37,6 +37,9 @@ public class LevelTests : GameTest
         Assert.Contains("MonthItem/lastGame/lastText: 1", tabs);
         Assert.Contains("MonthItem (2)/currentGame", tabs);
         Assert.Contains("MonthItem (3)/lockGame", tabs);
+
+        Play("call Ui_Level.NextMonthBtnOnClick\ncall Ui_Level.NextMonthBtnOnClick");
+        Assert.All(Object.FindObjectsOfType<DayItem>().Where(d => d.HolidayGame.activeSelf), d => Assert.NotEqual("", Field<string>(d, "Holidays")));
     }
 
     [Fact]
@@ -71,7 +74,9 @@ public class LevelTests : GameTest
         OpenCalendar();
         StartToday();
         Assert.Contains("mNumber1/", Play("show"));
-        Answer(false);
+        Answer(false, null, 0);
+        Assert.False(((Ui_Game)UIManager.Instance.GetResUI("Ui_Game")).IsStart);
+        Play("wait 1");
         Assert.Contains("mlevelNum: 1/3", Play("show"));
         Answer(true);
         Answer(true);
@@ -101,7 +106,9 @@ public class LevelTests : GameTest
         GameDataManager.Instance.offLineBase.Fortune = 5;
         OpenCalendar();
         StartToday();
-        Play("wait 12\ncall Ui_EndTip.ReturnDayBtnOnClick\nwait 1");
+        Play("wait 12\ncall Ui_EndTip.ReturnDayBtnOnClick\nwait 0.4");
+        Assert.NotNull(GameObject.Find("ef_guoguan_new(Clone)"));
+        Play("wait 0.6");
         Assert.True(((Ui_Level)UIManager.Instance.GetResUI("Ui_Level")).mIncreaseRevenues.activeSelf);
         Play("call Ui_Level.YesBtnOnClick\nwait 1");
         Assert.Equal(1, GameDataManager.Instance.offLineBase.Fortune);

@@ -20,7 +20,7 @@ public class ScreenTests : GameTest
         Answer(true, challenge);
         Assert.Contains("mlevelName: 第2题", Play("show"));
         Answer(false, challenge);
-        Assert.Contains("TopicNumText: 您已答对2道题", Play("show"));
+        Assert.Contains("TopicNumText: 您已答对1道题", Play("show"));
 
         Play("call Ui_EndChallenge.ResurgrnceOnClick\nwait 1");
         Assert.Equal(0, Player.ResurrectionCard);
@@ -53,6 +53,12 @@ public class ScreenTests : GameTest
         string level = Play("call Ui_Rank.OnValueChanged Level\nwait 1\nshow");
         Assert.DoesNotContain("goidView/", level);
         Assert.Equal(5, Object.FindObjectsOfType<RankItem>().Length);
+
+        LuckyDraw list = Object.FindObjectOfType<LuckyDraw>();
+        list.gridRect.anchoredPosition = new UnityEngine.Vector2(-497, 250);
+        list.scrollRect.onValueChanged.Invoke(UnityEngine.Vector2.zero);
+        float[] rows = Object.FindObjectsOfType<RankItem>().Select(r => r.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y).OrderBy(y => y).ToArray();
+        Assert.All(rows.Zip(rows.Skip(1)), pair => Assert.Equal(200f, pair.Second - pair.First));
     }
 
     [Fact]
@@ -71,6 +77,7 @@ public class ScreenTests : GameTest
 
         StartGame();
         Assert.False(Player.mIsGameBGMOpen || Player.mIsGameSoundOpen || Player.mIsGameVibrator);
+        Assert.DoesNotContain("play BgMusic", Log);
         OpenCalendar();
         string on = Play("call Ui_Level.SetBtnOnClick\nwait 1\ncall Ui_Set.audioOnclick\ncall Ui_Set.vibratorOnclick\nshow");
         Assert.Contains("audioImage: [audio1]", on);

@@ -11,6 +11,9 @@ public class SdkTests : GameTest
         string red = Play("call SDKManager.claimRedEnvelope 3 test\nwait 0.2\ncall RedEnvelopeManager.ClaimRedPacket\nwait 0.2\ncall RedEnvelopeManager.openRedEnvelope\nwait 0.2");
         Assert.Contains("成功领取红包 isFirst", red);
         Assert.Contains("callback ClaimMultipleSuccess(True, ", red);
+        bool? hasRe = null;
+        new ClaimMultipleRedEnvelopeListener { OnSuccess = (has, amount, multiple, directOpen, remaining) => hasRe = has }.onSuccess(false, 0, 1, false, 0);
+        Assert.False(hasRe);
         Assert.Contains("callback success(", red);
         string twice = Play("call RedEnvelopeManager.ClaimRedPacket\nwait 0.2\ncall RedEnvelopeManager.openRedEnvelopedouble\nwait 0.2\ncall RedEnvelopeManager.openRedEnvelope\nwait 0.2");
         Assert.Contains("打开双倍红包成功", twice);
@@ -47,6 +50,7 @@ public class SdkTests : GameTest
         string closed = Play("call SDKManager.showVideo\nwait 0.1\ncall ATRewardedVideo.closeAd\nwait 0.2");
         Assert.Contains("callback fail()", closed);
         Assert.DoesNotContain("callback succer()", closed);
+        Assert.Contains("callback succer()", Play("call SDKManager.showVideo\nwait 1.5"));
 
         Assert.Contains("onInterstitialAdShow", Play("call SDKManager.showInterstitialAd\nwait 1.5"));
         Assert.DoesNotContain("onInterstitialAdShow", Play("call SDKManager.showInterstitialAd\nwait 1.5"));
@@ -97,6 +101,9 @@ public class SdkTests : GameTest
         Transform camera = Object.FindObjectOfType<SceneDrag>().transform;
         Play("drag 1 0 0.1");
         Assert.Equal(0f, camera.position.x);
+        Play("drag 0.1 0 1");
+        Assert.Equal(-5f, camera.position.z);
+        Assert.InRange(camera.position.x, -2.29f, -0.1f);
         Play("drag 2 0 1");
         Assert.Equal(new Vector3(-2.29f, 0, -5), camera.position);
         Play("drag -3 0 2");
@@ -112,6 +119,11 @@ public class SdkTests : GameTest
         Assert.Equal(0f, Object.FindObjectOfType<SceneDrag>().transform.position.x);
         Play("wait 1");
         Assert.True(agent.reachedEndOfPath);
+        Assert.True(AppStart.Instance != null);
+        Play("call GameManager.GoidAdd 10\nwait 1");
+
+        string load = Play("call CSceneManager.Init\nwait 5");
+        Assert.Equal("10%", System.Text.RegularExpressions.Regex.Match(load, "场景加载进度：(\\d+%)").Groups[1].Value);
     }
 
     [Fact]
