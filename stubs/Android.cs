@@ -4,7 +4,6 @@
 // reflection.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -26,8 +25,8 @@ namespace UnityEngine
         /// </summary>
         public AndroidJavaObject(object wrapped)
         {
-            this.wrapped = wrapped is AndroidJavaObject inner ? inner.wrapped : wrapped;
-            type = this.wrapped?.GetType();
+            this.wrapped = wrapped;
+            type = wrapped?.GetType();
             className = type?.FullName ?? "null";
         }
 
@@ -39,11 +38,6 @@ namespace UnityEngine
             this.className = className;
             this.type = type;
         }
-
-        /// <summary>
-        /// The C# object this reference stands for (null for a class).
-        /// </summary>
-        public object Wrapped => wrapped;
 
         /// <summary>
         /// Calls an instance method by name, dropping its result.
@@ -130,7 +124,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Reflection behind the bridge: finds classes, picks the overload that fits, converts values.
+    /// Reflection behind the bridge: finds classes, picks the overload that fits.
     /// </summary>
     internal static class JavaBridge
     {
@@ -167,7 +161,6 @@ namespace UnityEngine
             BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic
                 | (isStatic ? BindingFlags.Static | BindingFlags.FlattenHierarchy : BindingFlags.Instance);
             MethodInfo best = null;
-            object[] bestArgs = null;
             int bestScore = -1;
             foreach (MethodInfo method in type.GetMethods(flags))
             {
@@ -180,17 +173,15 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                object[] converted = new object[args.Length];
                 int score = 0;
                 for (int i = 0; i < args.Length && score >= 0; i++)
                 {
-                    int fit = Fit(parameters[i].ParameterType, args[i], out converted[i]);
+                    int fit = Fit(parameters[i].ParameterType, args[i]);
                     score = fit < 0 ? -1 : score + fit;
                 }
                 if (score > bestScore)
                 {
                     best = method;
-                    bestArgs = converted;
                     bestScore = score;
                 }
             }
@@ -201,7 +192,7 @@ namespace UnityEngine
             }
             try
             {
-                return best.Invoke(target, bestArgs);
+                return best.Invoke(target, args);
             }
             catch (TargetInvocationException e) when (e.InnerException != null)
             {
@@ -211,60 +202,25 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// How well arg fits a parameter (-1: not at all); value is what is passed.
+        /// How well arg fits a parameter (-1: not at all).
         /// </summary>
-        private static int Fit(Type parameter, object arg, out object value)
+        private static int Fit(Type parameter, object arg)
         {
-            value = arg;
             if (arg == null)
             {
                 return !parameter.IsValueType || Nullable.GetUnderlyingType(parameter) != null ? 2 : -1;
             }
-            if (parameter.IsInstanceOfType(arg))
-            {
-                return 3;
-            }
-            if (arg is AndroidJavaObject javaObject && javaObject.Wrapped != null && parameter.IsInstanceOfType(javaObject.Wrapped))
-            {
-                value = javaObject.Wrapped;
-                return 2;
-            }
-            if (IsNumber(arg.GetType()) && IsNumber(parameter))
-            {
-                try
-                {
-                    object widened = Convert.ChangeType(arg, parameter, CultureInfo.InvariantCulture);
-                    if (Convert.ChangeType(widened, arg.GetType(), CultureInfo.InvariantCulture).Equals(arg))
-                    {
-                        value = widened;
-                        return 1;
-                    }
-                }
-                catch (OverflowException)
-                {
-                }
-            }
-            return -1;
-        }
-
-        private static bool IsNumber(Type type)
-        {
-            return type.IsPrimitive && type != typeof(bool) && type != typeof(IntPtr) && type != typeof(UIntPtr);
+            return parameter.IsInstanceOfType(arg) ? 3 : -1;
         }
 
         /// <summary>
-        /// A call's result as T: wrapped when T is AndroidJavaObject, unwrapped or converted
-        /// otherwise.
+        /// A call's result as T: wrapped when T is AndroidJavaObject.
         /// </summary>
         public static T ConvertResult<T>(object result)
         {
             if (typeof(T) == typeof(AndroidJavaObject))
             {
                 return result == null ? default : (T)(object)(result as AndroidJavaObject ?? new AndroidJavaObject(result));
-            }
-            if (result is AndroidJavaObject javaObject && !(result is T))
-            {
-                result = javaObject.Wrapped;
             }
             if (result == null)
             {
@@ -273,10 +229,6 @@ namespace UnityEngine
             if (result is T value)
             {
                 return value;
-            }
-            if (result is IConvertible && typeof(IConvertible).IsAssignableFrom(typeof(T)))
-            {
-                return (T)Convert.ChangeType(result, typeof(T), CultureInfo.InvariantCulture);
             }
             throw new InvalidCastException("Cannot convert " + result.GetType().Name + " to " + typeof(T).Name);
         }

@@ -19,50 +19,29 @@ namespace AnyThinkAds.Api
 
     public interface ATNativeAdListener
     {
-        void onAdClicked(string unitId);
-        void onAdCloseButtonClicked(string unitId);
         void onAdImpressed(string unitId);
         void onAdLoaded(string unitId);
-        void onAdLoadFail(string unitId, string code, string message);
-        void onAdVideoEnd(string unitId);
-        void onAdVideoProgress(string unitId, int progress);
-        void onAdVideoStart(string unitId);
     }
 
     public interface ATBannerAdListener
     {
-        void onAdAutoRefresh(string unitId);
-        void onAdAutoRefreshFail(string unitId, string code, string message);
-        void onAdClick(string unitId);
-        void onAdClose(string unitId);
-        void onAdCloseButtonTapped(string unitId);
         void onAdImpress(string unitId);
         void onAdLoad(string unitId);
-        void onAdLoadFail(string unitId, string code, string message);
     }
 
     public interface ATInterstitialAdListener
     {
-        void onInterstitialAdClick(string unitId);
         void onInterstitialAdClose(string unitId);
-        void onInterstitialAdEndPlayingVideo(string unitId);
-        void onInterstitialAdFailedToPlayVideo(string unitId, string code, string message);
-        void onInterstitialAdFailedToShow(string unitId);
         void onInterstitialAdLoad(string unitId);
-        void onInterstitialAdLoadFail(string unitId, string code, string message);
         void onInterstitialAdShow(string unitId);
-        void onInterstitialAdStartPlayingVideo(string unitId);
     }
 
     public interface ATRewardedVideoListener
     {
         void onReward(string unitId);
         void onRewardedVideoAdLoaded(string unitId);
-        void onRewardedVideoAdLoadFail(string unitId, string code, string message);
-        void onRewardedVideoAdPlayClicked(string unitId);
         void onRewardedVideoAdPlayClosed(string unitId, bool isReward);
         void onRewardedVideoAdPlayEnd(string unitId);
-        void onRewardedVideoAdPlayFail(string unitId, string code, string message);
         void onRewardedVideoAdPlayStart(string unitId);
     }
 

@@ -13,13 +13,8 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
-        Linear,
-        InQuad,
         OutQuad,
-        InOutQuad,
         InCubic,
-        OutCubic,
         OutBack
     }
 
@@ -33,18 +28,6 @@ namespace DG.Tweening
         internal UnityEngine.Object target;
         internal bool hasTarget;
         internal bool killed;
-
-        public bool IsActive() => !killed;
-
-        public void Kill(bool complete = false)
-        {
-            if (!killed && complete)
-            {
-                elapsed = duration;
-                Step();
-            }
-            killed = true;
-        }
 
         /// <summary>
         /// One frame: false once the tween has ended.
@@ -75,16 +58,8 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.Linear:
-                    return t;
-                case Ease.InQuad:
-                    return t * t;
-                case Ease.InOutQuad:
-                    return t < 0.5f ? 2 * t * t : 1 - (float)Math.Pow(-2 * t + 2, 2) / 2;
                 case Ease.InCubic:
                     return t * t * t;
-                case Ease.OutCubic:
-                    return 1 - (float)Math.Pow(1 - t, 3);
                 case Ease.OutBack:
                     const float c = 1.70158f;
                     return 1 + (c + 1) * (float)Math.Pow(t - 1, 3) + c * (float)Math.Pow(t - 1, 2);
@@ -116,11 +91,6 @@ namespace DG.Tweening
         public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
             return Start(new TweenerCore<Vector3, Vector3, VectorOptions>(getter, setter, endValue, Vector3.Lerp), duration, null);
-        }
-
-        public static TweenerCore<Color, Color, ColorOptions> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-        {
-            return Start(new TweenerCore<Color, Color, ColorOptions>(getter, setter, endValue, Color.Lerp), duration, null);
         }
 
         internal static T Start<T>(T tween, float duration, UnityEngine.Object target) where T : Tween

@@ -17,7 +17,6 @@ namespace Pathfinding
     public class Path
     {
         public bool error;
-        public string errorLog = "";
         public List<Vector3> vectorPath = new List<Vector3>();
     }
 

@@ -413,7 +413,7 @@ namespace UnityEngine
 
         private static void Print(object value)
         {
-            if (value is IEnumerable items && !(value is string) && !(value is Transform))
+            if (value is IEnumerable items && !(value is string))
             {
                 int i = 0;
                 foreach (object item in items)

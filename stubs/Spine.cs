@@ -56,8 +56,6 @@ namespace Spine
             return entry;
         }
 
-        public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out TrackEntry e) ? e : null;
-
         internal void Update(float dt)
         {
             foreach (TrackEntry entry in new List<TrackEntry>(tracks.Values))

@@ -414,7 +414,6 @@ namespace UnityEngine
         private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         private object waitingOn;
         private int yieldFrame;
-        private float resumeTime;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -429,14 +428,10 @@ namespace UnityEngine
             {
                 case null:
                     return Time.frameCount > yieldFrame;
-                case WaitForSeconds _:
-                    return Time.time + 0.0001f >= resumeTime;
                 case AsyncOperation op:
                     return op.isDone;
                 case Coroutine inner:
                     return inner.done;
-                case CustomYieldInstruction custom:
-                    return !custom.keepWaiting;
                 default:
                     return Time.frameCount > yieldFrame;
             }
@@ -462,10 +457,6 @@ namespace UnityEngine
                 }
                 waitingOn = current;
                 yieldFrame = Time.frameCount;
-                if (current is WaitForSeconds wait)
-                {
-                    resumeTime = Time.time + wait.seconds;
-                }
                 return;
             }
             done = true;
@@ -474,29 +465,6 @@ namespace UnityEngine
 
     public class YieldInstruction
     {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current => null;
-
-        public bool MoveNext() => keepWaiting;
-
-        public void Reset()
-        {
-        }
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -69,13 +68,6 @@ namespace UnityEngine
             return copy.GetComponent(original.GetType()) as T;
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original, null);
-            ((copy as GameObject) ?? (copy as Component).gameObject).transform.position = position;
-            return copy;
-        }
-
         /// <summary>
         /// Destroys at the end of the frame (or after t seconds), as Unity does.
         /// </summary>
@@ -92,14 +84,6 @@ namespace UnityEngine
             else
             {
                 EngineLoop.MarkForDestroy(obj);
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj is not null)
-            {
-                EngineLoop.DestroyNow(obj);
             }
         }
 
@@ -141,20 +125,8 @@ namespace UnityEngine
         internal bool isPrefabAsset;
         private readonly RectTransform rectTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, EngineLoop.ActiveScene)
         {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
         }
 
         internal GameObject(string name, SceneData scene)
@@ -197,12 +169,6 @@ namespace UnityEngine
             }
         }
 
-        public Scene scene => new Scene(transform.root.gameObject.sceneData);
-
-        public string tag { get; set; } = "Untagged";
-
-        public bool CompareTag(string value) => tag == value;
-
         public void SetActive(bool value)
         {
             if (activeSelfField == value)
@@ -221,30 +187,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-
-        public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            foreach (GameObject go in EngineLoop.Walk(this))
-            {
-                if (!includeInactive && !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                Component c = go.GetComponent(typeof(T));
-                if (c != null)
-                {
-                    return (T)(object)c;
-                }
-            }
-            return default;
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return EngineLoop.Walk(this).Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.GetComponents<T>()).ToArray();
-        }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -318,23 +260,9 @@ namespace UnityEngine
             set => gameObject.name = value;
         }
 
-        public string tag
-        {
-            get => gameObject.tag;
-            set => gameObject.tag = value;
-        }
-
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-
-        public bool CompareTag(string value) => gameObject.CompareTag(value);
     }
 
     /// <summary>
@@ -379,16 +307,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopAllCoroutines() => EngineLoop.StopCoroutines(this);
-
         public void Invoke(string methodName, float time)
         {
             EngineLoop.Later(() =>
@@ -399,15 +317,13 @@ namespace UnityEngine
                 }
             }, time);
         }
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     /// <summary>
     /// Position, scale and the parent/child tree. World position is the parent's position plus the
     /// local position (no rotation or scale in this stand-in).
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentField;
         internal readonly List<Transform> children = new List<Transform>();
@@ -416,10 +332,6 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public Quaternion rotation { get; set; } = Quaternion.identity;
-
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
-
         public Vector3 position
         {
             get => parentField == null ? localPosition : parentField.position + localPosition;
@@ -427,8 +339,6 @@ namespace UnityEngine
         }
 
         public Vector3 right => Vector3.right;
-
-        public Vector3 up => Vector3.up;
 
         public Vector3 forward => Vector3.forward;
 
@@ -512,8 +422,6 @@ namespace UnityEngine
             return current;
         }
 
-        public int GetSiblingIndex() => parentField == null ? 0 : parentField.children.IndexOf(this);
-
         public void SetSiblingIndex(int index)
         {
             if (parentField != null)
@@ -525,23 +433,7 @@ namespace UnityEngine
 
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-
         public void Translate(Vector3 translation) => position += translation;
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentField)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     /// <summary>
@@ -563,8 +455,6 @@ namespace UnityEngine
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
 
-        public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
-
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
             sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
@@ -576,8 +466,6 @@ namespace UnityEngine
     /// </summary>
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);

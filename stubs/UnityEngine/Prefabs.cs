@@ -29,12 +29,12 @@ namespace UnityEngine
                 blank.name = name;
                 return blank;
             }
-            string file = new[] { ".json", ".txt" }.Select(ext => Path.Combine(Root, path + ext)).FirstOrDefault(File.Exists);
-            if (file == null)
+            string file = Path.Combine(Root, path + ".json");
+            if (!File.Exists(file))
             {
                 return null;
             }
-            if (type == typeof(TextAsset) || type == typeof(Object))
+            if (type == typeof(TextAsset))
             {
                 return new TextAsset(File.ReadAllText(file)) { name = name };
             }
@@ -296,55 +296,28 @@ namespace UnityEngine
             return false;
         }
 
+        /// <summary>
+        /// What the layouts hold: numbers, text, sprite names, prefab paths and sizes.
+        /// </summary>
         internal static object Convert(JsonElement e, Type type)
         {
             switch (e.ValueKind)
             {
-                case JsonValueKind.Null:
-                    return null;
-                case JsonValueKind.True:
-                case JsonValueKind.False:
-                    return e.GetBoolean();
                 case JsonValueKind.Number:
-                    return type.IsEnum ? Enum.ToObject(type, e.GetInt32()) : System.Convert.ChangeType(e.GetDouble(), type, CultureInfo.InvariantCulture);
+                    return System.Convert.ChangeType(e.GetDouble(), type, CultureInfo.InvariantCulture);
                 case JsonValueKind.String:
                     string s = e.GetString();
-                    if (type.IsEnum)
-                    {
-                        return Enum.Parse(type, s);
-                    }
-                    if (type == typeof(Sprite) || type == typeof(AudioClip))
+                    if (type == typeof(Sprite))
                     {
                         return Resources.Load(s, type);
                     }
-                    if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+                    if (type == typeof(GameObject))
                     {
-                        GameObject prefab = Resources.Load<GameObject>(s) ?? throw new ArgumentException("stand-in: no prefab " + s);
-                        return type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
+                        return Resources.Load<GameObject>(s) ?? throw new ArgumentException("stand-in: no prefab " + s);
                     }
                     return s;
-                case JsonValueKind.Array:
-                    float[] n = e.EnumerateArray().Where(x => x.ValueKind == JsonValueKind.Number).Select(x => x.GetSingle()).ToArray();
-                    if (type == typeof(Vector2))
-                    {
-                        return new Vector2(n[0], n[1]);
-                    }
-                    if (type == typeof(Vector3))
-                    {
-                        return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
-                    }
-                    if (type == typeof(Color))
-                    {
-                        return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
-                    }
-                    Type item = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-                    Array array = Array.CreateInstance(item, e.GetArrayLength());
-                    int i = 0;
-                    foreach (JsonElement x in e.EnumerateArray())
-                    {
-                        array.SetValue(Convert(x, item), i++);
-                    }
-                    return type.IsArray ? array : Activator.CreateInstance(type, array);
+                case JsonValueKind.Array when type == typeof(Vector2):
+                    return new Vector2(e[0].GetSingle(), e[1].GetSingle());
                 default:
                     throw new ArgumentException("stand-in: cannot read " + e + " as " + type.Name);
             }

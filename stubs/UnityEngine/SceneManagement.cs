@@ -28,14 +28,6 @@ namespace UnityEngine.SceneManagement
         public string name => data?.name;
 
         public int buildIndex => data?.buildIndex ?? -1;
-
-        public bool isLoaded => data != null && data.loaded;
-
-        public bool IsValid() => data != null;
-
-        public int rootCount => data?.roots.Count ?? 0;
-
-        public GameObject[] GetRootGameObjects() => data?.roots.ToArray() ?? new GameObject[0];
     }
 
     public static class SceneManager
@@ -48,8 +40,6 @@ namespace UnityEngine.SceneManagement
         /// The host's build settings: a scene name and the code that fills it.
         /// </summary>
         public static void AddScene(string name, Action build) => buildSettings.Add((name, build));
-
-        public static int sceneCount => EngineLoop.Scenes.Count(s => s.loaded);
 
         public static Scene GetActiveScene() => new Scene(EngineLoop.ActiveScene);
 

@@ -21,10 +21,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero => new Vector2(0, 0);
-
-        public static Vector2 one => new Vector2(1, 1);
-
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
@@ -67,8 +63,6 @@ namespace UnityEngine
 
         public static Vector3 right => new Vector3(1, 0, 0);
 
-        public static Vector3 up => new Vector3(0, 1, 0);
-
         public static Vector3 forward => new Vector3(0, 0, 1);
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -109,32 +103,6 @@ namespace UnityEngine
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
     }
 
-    public struct Quaternion
-    {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
-        public static Quaternion identity => new Quaternion { w = 1 };
-    }
-
-    public struct Rect
-    {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
-    }
-
     public struct Color
     {
         public float r;
@@ -157,8 +125,6 @@ namespace UnityEngine
         public static Color red => new Color(1, 0, 0);
 
         public static Color green => new Color(0, 1, 0);
-
-        public static Color clear => new Color(0, 0, 0, 0);
 
         public static Color Lerp(Color a, Color b, float t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 
@@ -208,18 +174,6 @@ namespace UnityEngine
         public static int FloorToInt(float f) => (int)Math.Floor(f);
 
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-
-        public static float Clamp(float value, float min, float max) => Math.Min(Math.Max(value, min), max);
-
-        public static int Clamp(int value, int min, int max) => Math.Min(Math.Max(value, min), max);
-
-        public static float Clamp01(float value) => Clamp(value, 0f, 1f);
-
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-
-        public static float Min(float a, float b) => Math.Min(a, b);
-
-        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
@@ -233,8 +187,6 @@ namespace UnityEngine
 
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
 
-        public static float value => (float)random.NextDouble();
-
         public static void InitState(int seed) => random = new System.Random(seed);
     }
 
@@ -244,13 +196,7 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; } = EngineLoop.FrameTime;
 
-        public static float unscaledDeltaTime => deltaTime;
-
-        public static float realtimeSinceStartup => time;
-
         public static int frameCount { get; private set; }
-
-        public static float timeScale { get; set; } = 1f;
 
         internal static void Reset()
         {
@@ -288,8 +234,6 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-        public static Vector3 mousePosition { get; set; }
-
         internal static void Reset()
         {
             down.Clear();
@@ -299,10 +243,6 @@ namespace UnityEngine
 
         internal static void EndFrame()
         {
-            foreach (KeyCode key in down)
-            {
-                held.Remove(key);
-            }
             down.Clear();
         }
 
@@ -312,7 +252,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode key)
         {
             down.Add(key);
-            held.Add(key);
         }
 
         /// <summary>
@@ -335,11 +274,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
-
         public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
-
-        public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
     }
@@ -372,17 +307,7 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
 
-        public static void SetFloat(string key, float value) => values[key] = value.ToString(CultureInfo.InvariantCulture);
-
-        public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-
-        public static void SetString(string key, string value) => values[key] = value;
-
-        public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out string v) ? v : defaultValue;
-
         public static bool HasKey(string key) => values.ContainsKey(key);
-
-        public static void DeleteKey(string key) => values.Remove(key);
 
         public static void DeleteAll() => values.Clear();
     }
@@ -414,8 +339,6 @@ namespace UnityEngine
             }
         }
 
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-
         public static void LogWarning(object message) => Log("Warning: " + message);
 
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
@@ -434,15 +357,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = 30;
 
         public static bool runInBackground { get; set; }
-
-        public static bool isPlaying => true;
-
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-    }
-
-    public enum RuntimePlatform
-    {
-        Android = 11
     }
 
     public static class Screen
@@ -536,13 +450,6 @@ namespace UnityEngine
     [Serializable]
     public class RectOffset
     {
-        public int left { get; set; }
-
-        public int right { get; set; }
-
-        public int top { get; set; }
-
-        public int bottom { get; set; }
     }
 
     /// <summary>
@@ -557,7 +464,6 @@ namespace UnityEngine
     /// </summary>
     public class AudioClip : Object
     {
-        public float length => 1f;
     }
 
     public class TextAsset : Object
@@ -576,8 +482,6 @@ namespace UnityEngine
         /// The first active camera.
         /// </summary>
         public static Camera main => (Camera)Object.FindObjectOfType(typeof(Camera));
-
-        public float orthographicSize { get; set; } = 5f;
     }
 
     public class Canvas : Behaviour
@@ -601,10 +505,6 @@ namespace UnityEngine
 
         public bool loop { get; set; }
 
-        public bool mute { get; set; }
-
-        public float volume { get; set; } = 1f;
-
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -625,11 +525,9 @@ namespace UnityEngine
             isPlaying = false;
         }
 
-        public void Pause() => isPlaying = false;
-
         public void PlayOneShot(AudioClip oneShot)
         {
-            if (oneShot != null && !mute)
+            if (oneShot != null)
             {
                 Console.WriteLine("[audio] play " + oneShot.name);
             }

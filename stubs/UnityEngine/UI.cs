@@ -7,38 +7,13 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     public delegate void UnityAction<T0>(T0 arg0);
-
-    public class UnityEvent
-    {
-        private readonly List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) => listeners.Add(call);
-
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-
-        public void RemoveAllListeners() => listeners.Clear();
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in listeners.ToArray())
-            {
-                call();
-            }
-        }
-    }
 
     public class UnityEvent<T0>
     {
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-
-        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke(T0 arg0)
         {
@@ -88,8 +63,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-
-        public float fillAmount { get; set; } = 1f;
     }
 
     public class Selectable : UIBehaviour
@@ -99,61 +72,15 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
-
-    public class Toggle : Selectable
-    {
-        public class ToggleEvent : UnityEvent<bool>
-        {
-        }
-
-        private bool on;
-
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-
-        public bool isOn
-        {
-            get => on;
-            set
-            {
-                if (on != value)
-                {
-                    on = value;
-                    onValueChanged.Invoke(value);
-                }
-            }
-        }
     }
 
     /// <summary>
-    /// The value stays within minValue..maxValue, as in Unity.
+    /// The value stays within 0..maxValue, as in Unity.
     /// </summary>
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
         private float current;
-        private float min;
         private float max = 1f;
-
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-
-        public float minValue
-        {
-            get => min;
-            set
-            {
-                min = value;
-                this.value = current;
-            }
-        }
 
         public float maxValue
         {
@@ -168,15 +95,7 @@ namespace UnityEngine.UI
         public float value
         {
             get => current;
-            set
-            {
-                float clamped = Math.Min(Math.Max(value, min), max);
-                if (clamped != current)
-                {
-                    current = clamped;
-                    onValueChanged.Invoke(current);
-                }
-            }
+            set => current = Math.Min(Math.Max(value, 0f), max);
         }
     }
 
@@ -187,10 +106,6 @@ namespace UnityEngine.UI
         }
 
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
-
-        public RectTransform content { get; set; }
-
-        public Vector2 normalizedPosition { get; set; }
     }
 
     public abstract class LayoutGroup : UIBehaviour
