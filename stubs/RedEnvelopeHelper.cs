@@ -1,7 +1,8 @@
 // Stand-in for the game's native Android helper com.elnoro.numgame.RedEnvelopeHelper (not
 // rebuilt): it prints each call, keeps a running balance in cents, and answers listeners (the
 // game's AndroidJavaProxy classes) on a later frame. Login gives a fixed config, red envelopes
-// small amounts, and every withdrawal request is refused.
+// small amounts, interstitials and sign-ins are always allowed, and every withdrawal request is
+// refused.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -23,7 +24,6 @@ namespace com.elnoro.numgame
         private const int SignAmount = 20;
         private const int AchievementAmount = 50;
         private const int TaskAmount = 30;
-        private const float InterstitialGap = 30f;
 
         private static readonly string[] redEnvelopeTypes = { "IN_GAMING", "APP_START_UP", "MULTIPLE", "TIMED" };
         private static RedEnvelopeHelper instance;
@@ -31,8 +31,6 @@ namespace com.elnoro.numgame
         private int balance;
         private int unopened;
         private int claimed;
-        private float? lastInterstitial;
-        private DateTime? lastSign;
 
         public static RedEnvelopeHelper getInstance()
         {
@@ -44,18 +42,9 @@ namespace com.elnoro.numgame
             return Returns(true, "IsClean");
         }
 
-        /// <summary>
-        /// True at most once per 30 s of simulated time (an engine restart starts time anew).
-        /// </summary>
         public bool IsInterstitial()
         {
-            float now = Time.time;
-            bool allowed = lastInterstitial == null || now < lastInterstitial || now - lastInterstitial >= InterstitialGap;
-            if (allowed)
-            {
-                lastInterstitial = now;
-            }
-            return Returns(allowed, "IsInterstitial");
+            return Returns(true, "IsInterstitial");
         }
 
         public void OnEvent(string eventId)
@@ -133,25 +122,12 @@ namespace com.elnoro.numgame
         }
 
         /// <summary>
-        /// The stand-in payout service refuses every request, saying why.
+        /// Every request is refused: there are no payouts here.
         /// </summary>
         public void applyForWithdrawal(string name, string phone, string alipay, int amount, AndroidJavaProxy listener)
         {
             Print("applyForWithdrawal", name, phone, alipay, amount, listener);
-            string reason;
-            if (amount <= 0)
-            {
-                reason = "invalid amount " + amount;
-            }
-            else if (amount > balance)
-            {
-                reason = "balance too low: " + balance + " cents, asked " + amount;
-            }
-            else
-            {
-                reason = "payouts are not available in this stand-in";
-            }
-            Answer(listener, "onFailure", Error(3, "withdrawal refused: " + reason));
+            Answer(listener, "onFailure", Error(3, "withdrawal refused"));
         }
 
         /// <summary>
@@ -199,25 +175,16 @@ namespace com.elnoro.numgame
             return Returns(new AndroidJavaObject(name), "getRedEnvelopeType", type);
         }
 
-        /// <summary>
-        /// Signs in once per calendar day.
-        /// </summary>
         public void GetSign(AndroidJavaProxy listener)
         {
             Print("GetSign", listener);
-            if (lastSign == DateTime.Today)
-            {
-                Answer(listener, "onFailure", Error(4, "already signed in today"));
-                return;
-            }
-            lastSign = DateTime.Today;
             balance += SignAmount;
             Answer(listener, "onSigninSuccess", SignAmount, balance);
         }
 
         public bool allowSign()
         {
-            return Returns(lastSign != DateTime.Today, "allowSign");
+            return Returns(true, "allowSign");
         }
 
         public bool allowMultiple()
