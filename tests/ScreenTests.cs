@@ -56,7 +56,7 @@ public class ScreenTests : GameTest
 
         LuckyDraw list = Object.FindObjectOfType<LuckyDraw>();
         list.gridRect.anchoredPosition = new UnityEngine.Vector2(-497, 250);
-        list.scrollRect.onValueChanged.Invoke(UnityEngine.Vector2.zero);
+        list.scrollRect.onValueChanged.Invoke(new UnityEngine.Vector2(0, 0));
         float[] rows = Object.FindObjectsOfType<RankItem>().Select(r => r.GetComponent<UnityEngine.RectTransform>().anchoredPosition.y).OrderBy(y => y).ToArray();
         Assert.All(rows.Zip(rows.Skip(1)), pair => Assert.Equal(200f, pair.Second - pair.First));
     }
