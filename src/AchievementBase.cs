@@ -39,7 +39,7 @@ public class AchievementBase
         {
 			if (!dic.ContainsKey(datas[i].Type))
 			{
-				dic.Add(datas[i].Type,new List<int>());
+				dic.Add(datas[i].Type,new List<int> { datas[i].Id });
 				naxAchievement[datas[i].Type] = datas[i].GroupId;
 			}else
 			{

@@ -54,6 +54,10 @@ public class AnimationCurveManager : UnitySingleton<AnimationCurveManager>
         trs.DOMove(EndTrs.position, time).OnComplete(() =>
         {
             trs.gameObject.SetActive(false);
+            if (Complete != null)
+            {
+                Complete();
+            }
         });
 
     }

@@ -72,7 +72,7 @@ public class MoveTest : MonoBehaviour {
         Vector3 dir = (path.vectorPath[currentWaypoint] - transform.position).normalized;
         // Multiply the direction by our desired speed to get a velocity
         Vector3 velocity = dir * speed * speedFactor;
-        // Velocity is applied per frame, not scaled by deltaTime, so speed depends on frame rate.
-        transform.Translate(velocity);
+        // Velocity is in world units per second, so it is scaled by deltaTime.
+        transform.position += velocity * Time.deltaTime;
     }
 }

@@ -167,7 +167,7 @@ public class SDKManager : UnitySingleton<SDKManager>
                     backgroundColor: backgroundColor, fontColor: fontColor, fontSize: 17, fontBold: true);
         //ad image layout setting
         //cord x, cord y, width, heighh, background color( rrggbbaa), text color( rrggbbaa), font size, text bold
-        atNativeConfig.mainImageProperty = new ATNativeItemProperty(x: 0, y: 0, width: h, height: imgHeight, backgroundColor: backgroundColor,
+        atNativeConfig.mainImageProperty = new ATNativeItemProperty(x: 0, y: 0, width: w, height: imgHeight, backgroundColor: backgroundColor,
                                                 fontColor: fontColor, fontSize: 17, fontBold: true);
 
         ATNativeAdView atNativeAdView = new ATNativeAdView(atNativeConfig);

@@ -36,9 +36,6 @@ public class SceneLoader : MonoBehaviour
         // 实际场景加载的进度
         int toProgress = startProgress;
         AsyncOperation op = SceneManager.LoadSceneAsync(sceneName, mode);
-        // Waits for the whole load before the loop runs, so setting allowSceneActivation
-        // afterwards has no effect on this load.
-        yield return op;
 
         // 加载完场景资源之后，暂不跳转
         op.allowSceneActivation = false;
@@ -68,6 +65,8 @@ public class SceneLoader : MonoBehaviour
         }
    
         op.allowSceneActivation = true;
+        // Activation finishes the load; the scene is done after this wait.
+        yield return op;
         if (op.isDone)
         {
             // The loaded scene becomes active only when the operation reports done.

@@ -47,7 +47,6 @@ public class Ui_EndTip : UIBase
         });
         Singleton<GameDataManager>.Instance.playerDate.mMonth = Singleton<LevelManager>.Instance.MyMonth();
         Singleton<GameDataManager>.Instance.SaveGameData();
-        UnitySingleton<GameSoundManager>.Instance.PlaySound("Win");
         
         // Both buttons ignore clicks until the second button has finished appearing; Enter resets
         // the gate so a reopened popup starts blocked again.

@@ -105,8 +105,6 @@ public class Ui_Game : UIBase
             redPackSkeleTon.AnimationState.SetAnimation(0, "run", false);
         });
 
-        UnitySingleton<RedEnvelopeManager>.Instance.AddRecord("2020年10月20日20:52", "+0.30");
-
     }
     
 

@@ -217,9 +217,8 @@ public class Ui_Level : UIBase
             Singleton<GameManager>.Instance.AchievementAdd(AchievementTpye.Days, 1);
             Singleton<GameDataManager>.Instance.playerDate.offlineTime = DateTime.Now;
             Singleton<GameDataManager>.Instance.playerDate.mGetNum = 6;
-            Singleton<GameDataManager>.Instance.SaveGameData();
-            // ChallengeLevel is set after SaveGameData, so it is only persisted by a later save.
             Singleton<GameDataManager>.Instance.playerDate.ChallengeLevel = 1;
+            Singleton<GameDataManager>.Instance.SaveGameData();
         }
     }
 

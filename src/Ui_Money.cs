@@ -14,10 +14,14 @@ public class Ui_Money : UIBase
     }
 
     /// <summary>
-    /// Entries are added every time the screen is entered without clearing earlier ones.
+    /// The entries of an earlier enter are removed, then one entry is added per record.
     /// </summary>
     public override void Enter()
     {
+        for (int i = content.childCount - 1; i >= 0; i--)
+        {
+            Destroy(content.GetChild(i).gameObject);
+        }
         float Height = 0;
         for (int i = Singleton<GameDataManager>.Instance.useRedBase.useReadBaseList.Count - 1; i >= 0; i--)
         {

@@ -82,6 +82,7 @@ public class Ui_SinglePanel : MonoBehaviour
         {
         
             singleIndex = Singleton<GameDataManager>.Instance.singleBase.SingleInCount;
+            mConfig = singleList[singleIndex];
             Debug.Log("是当天");
 
             for (int i = 0; i < mSigleItemList.Count; i++)

@@ -36,6 +36,7 @@ public class Ui_Task : UIBase
     }
     private void OnReset()
     {
+        taskItemList.Clear();
         for (int i = 0; i < TaskPanrt.transform.childCount; i++)
         {
             taskItemList.Add(TaskPanrt.transform.GetChild(i).GetComponent<TaskItem>());

@@ -88,7 +88,7 @@ public class DailyTests : GameTest
         Assert.Equal(DateTime.Now.Date, GameDataManager.Instance.taskBase.taskTime.Date);
         Assert.All(GameDataManager.Instance.taskBase.TaskPlan.Values, v => Assert.Equal(0, v));
         OpenCalendar();
-        Assert.Contains("TipNumText: 3/3", Play("call Ui_Level.TodayTheWelfareBtnOnClick\nwait 1\nshow"));
+        Assert.Contains("TipNumText: 3/3", Play("call Ui_Level.TodayTheWelfareBtnOnClick\ncall Ui_Level.TodayTheWelfareBtnOnClick\nwait 1\nshow"));
     }
 
     [Fact]
@@ -152,6 +152,8 @@ public class DailyTests : GameTest
         Assert.Equal(reward, Player.Gold);
         Play("wait 1.5\ncall Ui_SignIn.GetBtnOnClick\nwait 1.5");
         Assert.Equal(reward, Player.Gold);
+        Play("call Ui_Task.CloseBtnOnclick\nwait 1\ncall Ui_Level.TodayTheWelfareBtnOnClick\nwait 1\ncall Ui_SinglePanel.MySingNoDay");
+        Assert.Equal(2 * reward, Player.Gold);
 
         StartWithSave(() => GameDataManager.Instance.singleBase.lastSingleInTime = DateTime.Now.AddDays(-1));
         OpenCalendar();

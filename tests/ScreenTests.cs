@@ -88,16 +88,17 @@ public class ScreenTests : GameTest
     [Fact]
     public void WalletShowsGoldRecordsAndTheRedEnvelopeDays()
     {
-        StartGame();
+        StartWithSave(() => GameDataManager.Instance.useRedBase.tixianList.Add(new TiXianDate { TimeName = "2026年12月1日10:00", GoidName = "+0.30" }));
         OpenCalendar();
         Play("call DayItem[2].OnClick\ncall Ui_Level.StartBtnOnclick\nwait 1\ncall Ui_Game.CloseBtnOnClick\nwait 1\ncall Ui_GameTip.ReturnOnclick\nwait 1");
+        Assert.Single(GameDataManager.Instance.useRedBase.tixianList);
         Player.Gold = 2500;
         string wallet = Play("call Ui_Bar.GoidBtnOnClick\nwait 1\nshow");
         Assert.Contains("Ui_EnterTiXian/UIPanrt/GoidText: 2500", wallet);
         Assert.Contains("RedText: 2.5", wallet);
 
-        Play("call Ui_EnterTiXian.redBtnOnClick\nwait 1");
-        Assert.Contains("tixianItem(Clone)/goidText: +0.30", Play("call Ui_tixian.RecordBtnOnClick\nshow"));
+        Play("call Ui_EnterTiXian.redBtnOnClick\ncall Ui_EnterTiXian.redBtnOnClick\nwait 1");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Play("call Ui_tixian.RecordBtnOnClick\nshow"), "tixianItem\\(Clone\\)/goidText: \\+0.30"));
         Assert.DoesNotContain("tixianItem", Play("call Ui_tixian.recordCloseBtnOnClick\nshow"));
         Play("call Ui_tixian.GoidPanrtEvent 0.5\ncall Ui_tixian.GoidPanrtEvent1 5000\ncall Ui_tixian.pingTaiEvent false");
         UIBase tixian = UIManager.Instance.GetResUI("Ui_tixian");
@@ -106,8 +107,8 @@ public class ScreenTests : GameTest
         Assert.False(Field<bool>(tixian, "isWeiXin"));
 
         GameDataManager.Instance.useRedBase.useReadBaseList.Insert(0, new RedBase { dateName = "2026-01-01", redDateList = new System.Collections.Generic.List<RedDate>() });
-        string days = Play("call Ui_tixian.CloseBtnOnClick\nwait 1\ncall RedEnvelopeManager.AddRedDate 12:00 闯关红包 +0.16\ncall Ui_EnterTiXian.moneyBtnOnClick\nwait 1\nshow");
-        Assert.Contains("dayText: 今天", days);
+        string days = Play("call Ui_tixian.CloseBtnOnClick\nwait 1\ncall RedEnvelopeManager.AddRedDate 12:00 闯关红包 +0.16\ncall Ui_EnterTiXian.moneyBtnOnClick\ncall Ui_EnterTiXian.moneyBtnOnClick\nwait 1\nshow");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(days, "dayText: 今天"));
         Assert.Contains("dayText: 2026-01-01", days);
         Assert.Contains("ShowRedItem(Clone)/tipText: 闯关红包", days);
     }

@@ -52,6 +52,8 @@ public class SdkTests : GameTest
         Assert.DoesNotContain("IsInterstitial", Play("call SDKManager.showInterstitialAd\nwait 1.5"));
 
         Assert.Contains("onAdImpressed", Play("call SDKManager.showNative 400\nwait 0.2"));
+        AnyThinkAds.Api.ATNativeConfig native = AnyThinkAds.Demo.ATManager.anyThinkNativeAdView.config;
+        Assert.Equal(native.parentProperty.width, native.mainImageProperty.width);
         Assert.Contains("onAdLoaded", Play("call SDKManager.cleanView YOUR_NATIVE_PLACEMENT_ID\nwait 0.2"));
     }
 
@@ -100,14 +102,16 @@ public class SdkTests : GameTest
 
         MoveTest agent = Object.FindObjectOfType<MoveTest>();
         Assert.True(agent.reachedEndOfPath);
-        Assert.True(Vector3.Distance(agent.transform.position, agent.targetPosition.position) < 1f);
         Play("key R\nwait 0.1");
         Assert.True(agent == null);
         agent = Object.FindObjectOfType<MoveTest>();
         Assert.Equal(Vector3.zero, agent.transform.position);
         Assert.Equal(0f, Object.FindObjectOfType<SceneDrag>().transform.position.x);
         Play("wait 1");
+        Assert.InRange(agent.transform.position.magnitude, 1.5f, 2.1f);
+        Play("wait 4");
         Assert.True(agent.reachedEndOfPath);
+        Assert.True(Vector3.Distance(agent.transform.position, agent.targetPosition.position) < 1f);
         Assert.True(AppStart.Instance != null);
         Play("call GameManager.GoidAdd 10\nwait 1");
 

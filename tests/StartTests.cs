@@ -12,6 +12,7 @@ public class StartTests : GameTest
         Assert.Contains("[RedEnvelopeHelper] -> LoginListener.onSuccess", Log);
         Assert.Contains("[AnyThink] rewarded video load", Log);
         Assert.Contains("场景加载进度：100%", Log);
+        Assert.InRange(Log.IndexOf("场景加载进度：90%"), 0, Log.IndexOf("hey, we got a path back"));
         Assert.Contains("进入场景：LevelGameScene", Log);
         Assert.True(AppStart.Instance.UICarmera.activeSelf);
         Assert.NotNull(AppStart.Instance.GetComponent<UnityPlugin>());

@@ -468,7 +468,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// An asynchronous scene load; done on a later frame.
+    /// An asynchronous scene load; done once activation is allowed.
     /// </summary>
     public class AsyncOperation : YieldInstruction
     {

@@ -65,14 +65,24 @@ namespace UnityEngine.SceneManagement
             EngineLoop.Later(() => Build(name, mode));
         }
 
+        /// <summary>
+        /// Loads over frames, as Unity does: progress rises 0.1 a frame up to 0.9 and waits there
+        /// while allowSceneActivation is false; then the scene is built and the operation done.
+        /// </summary>
         public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single)
         {
             AsyncOperation op = new AsyncOperation();
-            EngineLoop.Later(() =>
+            EngineLoop.EveryFrame(() =>
             {
+                if (op.progress < 0.9f || !op.allowSceneActivation)
+                {
+                    op.progress = Math.Min(op.progress + 0.1f, 0.9f);
+                    return true;
+                }
                 Build(name, mode);
                 op.progress = 1f;
                 op.isDone = true;
+                return false;
             });
             return op;
         }
