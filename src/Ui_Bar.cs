@@ -61,7 +61,8 @@ public class Ui_Bar : UIBase {
             // Remaining seconds as mm:ss, e.g. 125 shows 02:05.
             showText.text = string.Format("{0:D2}:{1:D2}", (int)num / 60, (int)num % 60);
         } else {
-            // The timer restarts below, so a full period is left; UpdateDate shows "体力已满" at the cap.
+            // The timer restarts below, so a full period is left. At the cap UpdateDate shows
+            // "体力已满".
             showText.text = string.Format("{0:D2}:{1:D2}", vitAddTime / 60, vitAddTime % 60);
         }
         // Grants one point per full 600 seconds passed, e.g. 1500 seconds adds 2, then caps at 10.

@@ -104,7 +104,6 @@ public class Ui_Game : UIBase
         {
             redPackSkeleTon.AnimationState.SetAnimation(0, "run", false);
         });
-
     }
     
 
