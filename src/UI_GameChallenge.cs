@@ -79,7 +79,7 @@ public class UI_GameChallenge : UIBase
     private List<ChallengeLevelConfigData> startChallengeList =
         new List<ChallengeLevelConfigData>();
 
-    private List<int> arrayList = new List<int>();
+    private List<int> weightList = new List<int>();
 
     /// <summary>
     /// Weighted pick over array, where _total must be the sum of the weights. Random.Range with int
@@ -111,17 +111,17 @@ public class UI_GameChallenge : UIBase
     private void ChallengeStart()
     {
         startChallengeList.Clear();
-        arrayList.Clear();
-        var patientTotalNum = 0;
+        weightList.Clear();
+        var totalWeight = 0;
         var GetIndex = SetIndex();
         for (int i = 0; i < GetIndex + 1; i++)
         {
             startChallengeList.Add(m_challengeLevelDateList[i]);
-            arrayList.Add(m_challengeLevelDateList[i].Weight);
-            patientTotalNum += m_challengeLevelDateList[i].Weight;
+            weightList.Add(m_challengeLevelDateList[i].Weight);
+            totalWeight += m_challengeLevelDateList[i].Weight;
         }
 
-        challengeLevel = GetRandPersonalityType(arrayList, patientTotalNum);
+        challengeLevel = GetRandPersonalityType(weightList, totalWeight);
 
         challengeLevelConfigData = startChallengeList[challengeLevel];
     }
@@ -574,11 +574,11 @@ public class UI_GameChallenge : UIBase
                 out GameManager.Instance.LevelNum);
             // Random.Range(0, 100) gives 0 to 99, so values above 50 (49 of 100) show a wrong
             // result. AnswerItemItemNum holds 0 and 1 for the two judge buttons.
-            var IsRandoms = UnityEngine.Random.Range(0, 100);
+            var roll = UnityEngine.Random.Range(0, 100);
             var TheResult = numLevelList[numLevelList.Count - 1];
             AnswerItemItemNum.Add(0);
             AnswerItemItemNum.Add(1);
-            if (IsRandoms > 50)
+            if (roll > 50)
             {
                 //随机生成 倍数加减几的答案
                 numLevelList[numLevelList.Count - 1] =
@@ -621,11 +621,11 @@ public class UI_GameChallenge : UIBase
  
         switch (opertor)
         {
-            case 1:
+            case (int)GameOptType.ADD:
                 return one + two;
-            case 2:
+            case (int)GameOptType.SUB:
                 return one - two;
-            case 3:
+            case (int)GameOptType.MUL:
                 return one * two;
         }
 
@@ -641,38 +641,38 @@ public class UI_GameChallenge : UIBase
        
         switch (opertotTwo)
         {
-            case 1:
+            case (int)GameOptType.ADD:
                 switch (opertorOne)
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return one + two + three;
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return one - two + three;
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return one * two + three;
                 }
 
                 break;
-            case 2:
+            case (int)GameOptType.SUB:
                 switch (opertorOne)
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return one + two - three;
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return one - two - three;
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return one * two - three;
                 }
 
                 break;
-            case 3:
+            case (int)GameOptType.MUL:
                 switch (opertorOne)
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return one + two * three;
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return one - two * three;
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return one * two * three;
                 }
 
@@ -699,7 +699,7 @@ public class UI_GameChallenge : UIBase
         }
 
         index = Index;
-        IsNum = Index % 2 == 0 ? true : false;
+        IsNum = Index % 2 == 0;
 
         if (Index % 2 == 0)
         {
@@ -842,11 +842,11 @@ public class UI_GameChallenge : UIBase
         {
             switch (formulaList[1])
             {
-                case 1:
+                case (int)GameOptType.ADD:
                     return formulaList[0] + formulaList[2] == formulaList[4];
-                case 2:
+                case (int)GameOptType.SUB:
                     return formulaList[0] - formulaList[2] == formulaList[4];
-                case 3:
+                case (int)GameOptType.MUL:
                     return formulaList[0] * formulaList[2] == formulaList[4];
                 default:
                     return false;
@@ -855,38 +855,38 @@ public class UI_GameChallenge : UIBase
 
         switch (formulaList[1])
         {
-            case 1:
+            case (int)GameOptType.ADD:
                 switch (formulaList[3])
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return formulaList[0] + formulaList[2] + formulaList[4] == formulaList[6];
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return formulaList[0] + formulaList[2] - formulaList[4] == formulaList[6];
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return formulaList[0] + formulaList[2] * formulaList[4] == formulaList[6];
                 }
 
                 break;
-            case 2:
+            case (int)GameOptType.SUB:
                 switch (formulaList[3])
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return formulaList[0] - formulaList[2] + formulaList[4] == formulaList[6];
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return formulaList[0] - formulaList[2] - formulaList[4] == formulaList[6];
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return formulaList[0] - formulaList[2] * formulaList[4] == formulaList[6];
                 }
 
                 break;
-            case 3:
+            case (int)GameOptType.MUL:
                 switch (formulaList[3])
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return formulaList[0] * formulaList[2] + formulaList[4] == formulaList[6];
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return formulaList[0] * formulaList[2] - formulaList[4] == formulaList[6];
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return formulaList[0] * formulaList[2] * formulaList[4] == formulaList[6];
                 }
 

@@ -728,7 +728,7 @@ public class Ui_Game : UIBase
         {
             PassCondition(numLevelList, out IsNum, out Singleton<GameManager>.Instance.Index, out Singleton<GameManager>.Instance.LevelNum);
             int Proportion = Random.Range(0, 100);
-            int formula = numLevelList[numLevelList.Count - 1];
+            int realResult = numLevelList[numLevelList.Count - 1];
             // The two choices in the true/false mode are always the values 0 and 1, in that order.
             AnswerItemItemNum.Add(0);
             AnswerItemItemNum.Add(1);
@@ -738,17 +738,17 @@ public class Ui_Game : UIBase
                 // shown result is shifted by one of RandomAddNum. No offset is zero, so a shifted
                 // result is always wrong. Example: result 7 shifted by -2 shows 5, and Isjudge
                 // becomes 0.
-                numLevelList[numLevelList.Count - 1] = formula + RandomAddNum[Random.Range(0, RandomAddNum.Length)];
+                numLevelList[numLevelList.Count - 1] = realResult + RandomAddNum[Random.Range(0, RandomAddNum.Length)];
                 // The offset is redrawn until the shown result is not negative. Example: a real
                 // result of 1 rejects -2 and -3.
                 while (numLevelList[numLevelList.Count - 1] < 0)
                 {
-                    numLevelList[numLevelList.Count - 1] = formula + RandomAddNum[Random.Range(0, RandomAddNum.Length)];
+                    numLevelList[numLevelList.Count - 1] = realResult + RandomAddNum[Random.Range(0, RandomAddNum.Length)];
                 }
             }
             // Isjudge is 1 only when the shown result equals the real one. IsWin compares the
             // player's 0/1 choice against it.
-            Isjudge = formula == numLevelList[numLevelList.Count - 1] ? 1 : 0;
+            Isjudge = realResult == numLevelList[numLevelList.Count - 1] ? 1 : 0;
 
             for (int i = 0; i < numLevelList.Count; i++)
             {
@@ -767,11 +767,11 @@ public class Ui_Game : UIBase
     {
         switch (opertor)
         {
-            case 1:
+            case (int)GameOptType.ADD:
                 return one + two;
-            case 2:
+            case (int)GameOptType.SUB:
                 return one - two;
-            case 3:
+            case (int)GameOptType.MUL:
                 return one * two;
             default:
                 return 0;
@@ -781,36 +781,36 @@ public class Ui_Game : UIBase
     {
         switch (opertotTwo)
         {
-            case 1:
+            case (int)GameOptType.ADD:
                 switch (opertorOne)
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return one + two + three;
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return one - two + three;
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return one * two + three;
                 }
                 break;
-            case 2:
+            case (int)GameOptType.SUB:
                 switch (opertorOne)
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return one + two - three;
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return one - two - three;
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return one * two - three;
                 }
                 break;
-            case 3:
+            case (int)GameOptType.MUL:
                 switch (opertorOne)
                 {
-                    case 1:
+                    case (int)GameOptType.ADD:
                         return one + two * three;
-                    case 2:
+                    case (int)GameOptType.SUB:
                         return one - two * three;
-                    case 3:
+                    case (int)GameOptType.MUL:
                         return one * two * three;
                 }
                 break;
@@ -966,11 +966,11 @@ public class Ui_Game : UIBase
             // is the equals sign.
             switch (formulaList[1])
             {
-                case 1:
+                case (int)GameOptType.ADD:
                     return formulaList[0] + formulaList[2] == formulaList[4];
-                case 2:
+                case (int)GameOptType.SUB:
                     return formulaList[0] - formulaList[2] == formulaList[4];
-                case 3:
+                case (int)GameOptType.MUL:
                     return formulaList[0] * formulaList[2] == formulaList[4];
                 default:
                     return false;
@@ -982,36 +982,36 @@ public class Ui_Game : UIBase
             // Precedence here matches OperatorThreeNum.
             switch (formulaList[1])
             {
-                case 1:
+                case (int)GameOptType.ADD:
                     switch (formulaList[3])
                     {
-                        case 1:
+                        case (int)GameOptType.ADD:
                             return formulaList[0] + formulaList[2] + formulaList[4] == formulaList[6];
-                        case 2:
+                        case (int)GameOptType.SUB:
                             return formulaList[0] + formulaList[2] - formulaList[4] == formulaList[6];
-                        case 3:
+                        case (int)GameOptType.MUL:
                             return formulaList[0] + formulaList[2] * formulaList[4] == formulaList[6];
                     }
                     break;
-                case 2:
+                case (int)GameOptType.SUB:
                     switch (formulaList[3])
                     {
-                        case 1:
+                        case (int)GameOptType.ADD:
                             return formulaList[0] - formulaList[2] + formulaList[4] == formulaList[6];
-                        case 2:
+                        case (int)GameOptType.SUB:
                             return formulaList[0] - formulaList[2] - formulaList[4] == formulaList[6];
-                        case 3:
+                        case (int)GameOptType.MUL:
                             return formulaList[0] - formulaList[2] * formulaList[4] == formulaList[6];
                     }
                     break;
-                case 3:
+                case (int)GameOptType.MUL:
                     switch (formulaList[3])
                     {
-                        case 1:
+                        case (int)GameOptType.ADD:
                             return formulaList[0] * formulaList[2] + formulaList[4] == formulaList[6];
-                        case 2:
+                        case (int)GameOptType.SUB:
                             return formulaList[0] * formulaList[2] - formulaList[4] == formulaList[6];
-                        case 3:
+                        case (int)GameOptType.MUL:
                             return formulaList[0] * formulaList[2] * formulaList[4] == formulaList[6];
                     }
                     break;
