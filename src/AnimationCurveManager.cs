@@ -74,7 +74,7 @@ public class AnimationCurveManager : UnitySingleton<AnimationCurveManager>
 
     public void GoidFly()
     {
-        GameObject go =  UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate1("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect, new Vector3(-1.56f,0,0));
+        GameObject go =  UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect, new Vector3(-1.56f,0,0));
         UnitySingleton<AnimationCurveManager>.Instance.GoidFly(go);
         // Must outlast the last coin: delay 0.1 + 0.05·(n−1) plus 0.8 rise and 0.4 flight, so 75
         // coins just fit in 5 seconds.

@@ -111,7 +111,7 @@ public class AnswerItem : MonoBehaviour
                 });
                 // The coin effect is parented under the UIManager transform, not this button, so
                 // only the 5 s timer removes it.
-                GameObject go= UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate1("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect,new Vector3(-1.56f,0,0));
+                GameObject go= UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect,new Vector3(-1.56f,0,0));
                 UnitySingleton<AnimationCurveManager>.Instance.GoidFly(go);
                 UnitySingleton<TimerManager>.Instance.CreateUnityTimer(5f, () => { Destroy(go); });
             }
@@ -153,7 +153,7 @@ public class AnswerItem : MonoBehaviour
     public void Game()
     {
         Ui_Game ui_Game = (Ui_Game)UnitySingleton<UIManager>.Instance.GetResUI("Ui_Game");
-        if (ui_Game.IsStart == false)
+        if (!ui_Game.IsStart)
         {
             return;
         }
@@ -180,7 +180,7 @@ public class AnswerItem : MonoBehaviour
                         mImage.sprite = mSprite;
                     ui_Game.NextQuestion();
                 });
-                GameObject go = UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate1("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect, new Vector3(-1.56f, 0, 0));
+                GameObject go = UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect, new Vector3(-1.56f, 0, 0));
                 UnitySingleton<AnimationCurveManager>.Instance.GoidFly(go);
                 UnitySingleton<TimerManager>.Instance.CreateUnityTimer(5f, () => { Destroy(go); });
             }

@@ -83,7 +83,7 @@ public class AnswerItem1 : MonoBehaviour
                     mBtn.enabled = IsClick;
                     ui_Game.NextQuestion();
                 });
-                GameObject go = UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate1("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect, new Vector3(-1.56f, 0, 0));
+                GameObject go = UnitySingleton<ResourceManager>.Instance.GetResourceInstantiate("FlyGoidPanrt", UnitySingleton<UIManager>.Instance.transform, ResouceType.Effect, new Vector3(-1.56f, 0, 0));
                 UnitySingleton<AnimationCurveManager>.Instance.GoidFly(go);
                 // Here the coin effect is destroyed after 2 s, against 5 s in AnswerItem.
                 UnitySingleton<TimerManager>.Instance.CreateUnityTimer(2f, () => { Destroy(go); });

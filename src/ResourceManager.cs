@@ -30,7 +30,7 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     /// <summary>
     /// 实例化并放到父物体下的指定位置
     /// </summary>
-    public GameObject GetResourceInstantiate1(string name, Transform parent, ResouceType type, Vector3 localPosition)
+    public GameObject GetResourceInstantiate(string name, Transform parent, ResouceType type, Vector3 localPosition)
     {
         GameObject go = GetResourceInstantiate(name, parent, type);
         go.transform.localPosition = localPosition;
