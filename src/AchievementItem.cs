@@ -49,7 +49,7 @@ public class AchievementItem : MonoBehaviour
         // Throws if the save has no progress entry for this type.
         count = Singleton<GameDataManager>.Instance.achievenebtBase.AchievementDic[achievementData.Type];
         // Example: 3 of 10 gives 0.3; values above target simply fill the slider.
-        mSlider.value = (float) count / (float) achievementData.Target;
+        mSlider.value = (float) count / achievementData.Target;
         tipNumText.text = count + "/" + achievementData.Target;
         TipText.text = string.Format(Localization.Get(achievementData.Des), achievementData.Target);
         if (count >= achievementData.Target)

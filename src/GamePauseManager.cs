@@ -19,7 +19,7 @@ public class GamePauseManager : UnitySingleton<GamePauseManager>
     /// </summary>
     private void OnApplicationFocus(bool focus)
     {
-        if (focus == false)
+        if (!focus)
         {
             GameDataManager.Instance.playerDate.offlineTime= System.DateTime.Now;
             GameDataManager.Instance.SaveGameData();

@@ -239,8 +239,7 @@ public class SDKManager : UnitySingleton<SDKManager>
     /// </summary>
     public void showInterstitialAd()
     {
-        bool clean = IsCleanVideo;
-        if (clean)
+        if (IsCleanVideo)
         {
             if (GetIsInterstitial())
             {
@@ -526,11 +525,11 @@ public class SDKManager : UnitySingleton<SDKManager>
     /// <returns></returns>
     public bool hasUnopenedRedEnvelope(string placement = "")
     {
-        bool out1 = false;
+        bool hasUnopened = false;
         CheckLogin();
-        out1 = mRedEnvelopeHelper.Call<bool>("hasUnopenedRedEnvelope", placement);
-        Debug.Log(string.Format("> 红包 < 远程获取 hasUnopened ={0}", out1));
-        return out1;
+        hasUnopened = mRedEnvelopeHelper.Call<bool>("hasUnopenedRedEnvelope", placement);
+        Debug.Log(string.Format("> 红包 < 远程获取 hasUnopened ={0}", hasUnopened));
+        return hasUnopened;
     }
 
 

@@ -18,21 +18,21 @@ public class TaskItem : MonoBehaviour {
     private TaskData taskDate;
 
     /// <summary>
-    /// targer is the player's current progress; it is clamped to the target so the label never
+    /// progress is the player's current progress; it is clamped to the target so the label never
     /// reads past it, e.g. 7 of 5 shows "5/5".
     /// </summary>
-    public void SetMessage(TaskData _taskData,int targer) {
+    public void SetMessage(TaskData _taskData,int progress) {
         taskDate = _taskData;
         TaskTipItemText.text = string.Format(MyOwn.Localization.Get(taskDate.Des),taskDate.Target);
         GoidText.text = taskDate.RewardNum+"";
-        if (targer >= taskDate.Target) {
-            targer = taskDate.Target;
+        if (progress >= taskDate.Target) {
+            progress = taskDate.Target;
         }
-        planText.text = targer + "/"+taskDate.Target;
+        planText.text = progress + "/"+taskDate.Target;
         
         // The claim button is enabled only when clamped progress equals the target exactly, so a
         // target of zero or less would fall into the unfinished branch.
-        if (targer == taskDate.Target) {
+        if (progress == taskDate.Target) {
            
             TipText.text = "可领取";
             TipText.color = Utils.ParseHtmlColor("#1c7953");
@@ -46,10 +46,10 @@ public class TaskItem : MonoBehaviour {
             CleamBtn.GetComponent<Image>().sprite = UnitySingleton<ResourceManager>.Instance.GetSpriteResource("icon_mrrw_16",ResouceType.Icon);
             CleamBtn.enabled = false;
         }
-        mSlider.value =(float) targer / (float)taskDate.Target;
+        mSlider.value =(float) progress / taskDate.Target;
         // A claimed flag keyed by task type overrides the button state, so a claimed task shows as
         // received even when progress is complete.
-        if (Singleton<GameDataManager>.Instance.taskBase.getPlan[taskDate.Type] == true) {
+        if (Singleton<GameDataManager>.Instance.taskBase.getPlan[taskDate.Type]) {
             AfterReceiving.SetActive(true);
             CleamBtn.gameObject.SetActive(false);
         } else {

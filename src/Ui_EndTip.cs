@@ -78,7 +78,7 @@ public class Ui_EndTip : UIBase
         Singleton<GameManager>.Instance.BttonOnclick();
         UnitySingleton<UIManager>.Instance.CleanGameUi(this.UIPanrt, delegate
         {
-            Ui_Game Ui_Game = (Ui_Game)UnitySingleton<UIManager>.Instance.GetResUI("Ui_Game") as Ui_Game;
+            Ui_Game Ui_Game = (Ui_Game)UnitySingleton<UIManager>.Instance.GetResUI("Ui_Game");
             if (Ui_Game != null)
             {
                 Ui_Game.Nextlevel();
@@ -99,7 +99,7 @@ public class Ui_EndTip : UIBase
         Singleton<GameManager>.Instance.BttonOnclick();
         UnitySingleton<UIManager>.Instance.CleanGameUi(this.UIPanrt, delegate
         {
-            Ui_Game Ui_Game = (Ui_Game)UnitySingleton<UIManager>.Instance.GetResUI("Ui_Game") as Ui_Game;
+            Ui_Game Ui_Game = (Ui_Game)UnitySingleton<UIManager>.Instance.GetResUI("Ui_Game");
             if (Ui_Game != null)
             {
                 Ui_Game.Nextlevel();

@@ -225,20 +225,20 @@ public class Ui_Level : UIBase
     void CatAnimtion()
     {
         // Fortune is capped at 4 for animation names, so fortune 5 reuses the "_4" animations.
-        int a = Singleton<GameDataManager>.Instance.offLineBase.Fortune;
-        if (a >= 4)
+        int fortune = Singleton<GameDataManager>.Instance.offLineBase.Fortune;
+        if (fortune >= 4)
         {
-            a = 4;
+            fortune = 4;
         }
         // Remaining time of zero or less means the coins are ready, so the looping "open"
         // animation plays; otherwise "waiting".
         if ((allTime - formerlyTime) <= 0)
         {
-            catSkeletonGraphic.AnimationState.SetAnimation(0, "open_" + a, true);
+            catSkeletonGraphic.AnimationState.SetAnimation(0, "open_" + fortune, true);
         }
         else
         {
-            catSkeletonGraphic.AnimationState.SetAnimation(0, "waiting_" + a, true);
+            catSkeletonGraphic.AnimationState.SetAnimation(0, "waiting_" + fortune, true);
         }
     }
 
@@ -278,9 +278,8 @@ public class Ui_Level : UIBase
     void OfflineToGet(ref int goidTip, int multiple = 1)
     {
         int num = GetOffLineDate(Singleton<GameDataManager>.Instance.offLineBase.Fortune).Yield;
-        int b = multiple * num;
 
-        goidTip = b;
+        goidTip = multiple * num;
 
         allTime = GetOffLineDate(Singleton<GameDataManager>.Instance.offLineBase.Fortune).CollectionTime;
 
