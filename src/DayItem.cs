@@ -19,15 +19,15 @@ public class DayItem : MonoBehaviour
     public GameObject currentTip;
     private int dayId;
     private string Holidays;
-    public void SetMessage(int id, int day, string Holidays, bool IsFalse = false)
+    public void SetMessage(int id, int day, string Holidays, bool IsBlank = false)
     {
         dayId = id;
 
         this.Holidays= Holidays;
-        // IsFalse makes a blank cell. TipGame keeps whatever state it had before; the holiday-done
+        // IsBlank makes a blank cell. TipGame keeps whatever state it had before; the holiday-done
         // mark is shown again only by a finished holiday cell.
         HolidayGame.SetActive(false);
-        if (IsFalse)
+        if (IsBlank)
         {
             DayText.text = "";
             finishTipGame.SetActive(false);

@@ -12,7 +12,7 @@ public class JsonManager : Singleton<JsonManager>
     /// <summary>
     /// A fixed JSON array holding one red-envelope type.
     /// </summary>
-    string ttt = "[{\"amount\":20000, \"id\":2, \"key\":\"global_firstred\", \"count\":1, \"description\":\"新人首包\", \"multiple\":1, \"name\":\"新人首包\"}]";
+    string amountJson = "[{\"amount\":20000, \"id\":2, \"key\":\"global_firstred\", \"count\":1, \"description\":\"新人首包\", \"multiple\":1, \"name\":\"新人首包\"}]";
     /// <summary>
     /// Each call appends to amountDates, so calling twice lists the same entries twice. Every field
     /// must be present in each element, and the numeric ones must hold integers, or the casts and
@@ -20,7 +20,7 @@ public class JsonManager : Singleton<JsonManager>
     /// </summary>
     public void SetJson()
     {
-        JsonData jsonObject = JsonMapper.ToObject(ttt);
+        JsonData jsonObject = JsonMapper.ToObject(amountJson);
         for (int i = 0; i < jsonObject.Count; i++)
         {
             AmountDate data = new AmountDate();

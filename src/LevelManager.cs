@@ -95,7 +95,7 @@ public class LevelManager : Singleton<LevelManager>
     public Tool.Database.LevelData MyMonthJiRiLevelDate(int month,int levelId)
     {
         // The last row in this month that has an honor name and an id below levelId, or null.
-        Tool.Database.LevelData LastData1 = null;
+        Tool.Database.LevelData LastData = null;
         for (int i = 0; i < m_datas.Count; i++)
         {
 
@@ -103,11 +103,11 @@ public class LevelManager : Singleton<LevelManager>
             {
                 if (m_datas[i].HonorName != ""&&m_datas[i].ID<levelId)
                 {
-                    LastData1 = m_datas[i];
+                    LastData = m_datas[i];
                 }
             }
         }
-        return LastData1;
+        return LastData;
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class SigleItem : MonoBehaviour
     public SkeletonGraphic signYesSeven;
     
     
-    private Ui_SignIn mUi_singlePanel;
+    private Ui_SignIn mUi_SignIn;
 
     public int signDay;
 
@@ -52,7 +52,7 @@ public class SigleItem : MonoBehaviour
     /// </summary>
     public void SetMessage(int index, int numId)
     {
-        mUi_singlePanel = (Ui_SignIn) UnitySingleton<UIManager>.Instance.GetResUI("Ui_SignIn");
+        mUi_SignIn = (Ui_SignIn) UnitySingleton<UIManager>.Instance.GetResUI("Ui_SignIn");
         mConfig = GetSignDate(numId);
         dayText.text =
             String.Format(MyOwn.Localization.Get(mConfig.DateName), numId);

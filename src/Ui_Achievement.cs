@@ -42,10 +42,10 @@ public class Ui_Achievement : UIBase
     AchievementData GetAchievementData(string key) {
         List<AchievementData> taskData = Singleton<ConfigDataManager>.Instance.GetDatabase<AchievementDatabase>().FindAll();
         for (int i = 0; i < taskData.Count; i++) {
-            AchievementData taskData1 = taskData[i];
+            AchievementData achievementData = taskData[i];
             // The dictionary indexer throws if the key was never saved.
-            if (Singleton<GameDataManager>.Instance.achievenebtBase.AchievementCountDic[key] == taskData1.GroupId && key == taskData1.Type) {
-                return taskData1;
+            if (Singleton<GameDataManager>.Instance.achievenebtBase.AchievementCountDic[key] == achievementData.GroupId && key == achievementData.Type) {
+                return achievementData;
             }
         }
         return null;

@@ -54,8 +54,8 @@ public class Ui_Bar : UIBase {
     /// Elapsed time since vitOfflineTime decides the refill and the countdown shown.
     /// </summary>
     void addVit() {
-        double ss = UnitySingleton<TimeDifferenceManager>.Instance.GetTimeSpan(Singleton<GameDataManager>.Instance.playerDate.vitOfflineTime).TotalSeconds;
-        double num = vitAddTime - ss;
+        double elapsedSeconds = UnitySingleton<TimeDifferenceManager>.Instance.GetTimeSpan(Singleton<GameDataManager>.Instance.playerDate.vitOfflineTime).TotalSeconds;
+        double num = vitAddTime - elapsedSeconds;
         if (num>0) {
             showText.gameObject.SetActive(true);
             // Remaining seconds as mm:ss, e.g. 125 shows 02:05.
@@ -69,7 +69,7 @@ public class Ui_Bar : UIBase {
         // The timer resets to now, so the 300 second remainder is dropped.
         if (num <= 0) {
             Singleton<GameDataManager>.Instance.playerDate.vitOfflineTime = System.DateTime.Now;
-            Singleton<GameDataManager>.Instance.playerDate.Vit += (int)ss / vitAddTime;
+            Singleton<GameDataManager>.Instance.playerDate.Vit += (int)elapsedSeconds / vitAddTime;
             if (Singleton<GameDataManager>.Instance.playerDate.Vit >= 10) {
                 Singleton<GameDataManager>.Instance.playerDate.Vit = 10;
             }

@@ -76,11 +76,11 @@ public class Ui_Lottery : UIBase
     DrawConfigData GetRandPersonalityType(List<int> array, int _total)
     {
         int index = Random.Range(1, _total + 1);
-        int index_temp = 0;
+        int runningSum = 0;
         for (int i = 0; i < array.Count; i++)
         {
-            index_temp += array[i];
-            if (index <= index_temp)
+            runningSum += array[i];
+            if (index <= runningSum)
             {
                 return m_datas[i];
             }
