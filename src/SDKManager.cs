@@ -525,9 +525,8 @@ public class SDKManager : UnitySingleton<SDKManager>
     /// <returns></returns>
     public bool hasUnopenedRedEnvelope(string placement = "")
     {
-        bool hasUnopened = false;
         CheckLogin();
-        hasUnopened = mRedEnvelopeHelper.Call<bool>("hasUnopenedRedEnvelope", placement);
+        bool hasUnopened = mRedEnvelopeHelper.Call<bool>("hasUnopenedRedEnvelope", placement);
         Debug.Log(string.Format("> 红包 < 远程获取 hasUnopened ={0}", hasUnopened));
         return hasUnopened;
     }
